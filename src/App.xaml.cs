@@ -5,7 +5,7 @@ namespace WPFPriviRel
     using System.Diagnostics;
     using System.Windows;
 
-    public class App : Application
+    public partial class App : Application
     {
         private bool _contentLoaded;
 
@@ -16,7 +16,7 @@ namespace WPFPriviRel
             {
                 this._contentLoaded = true;
                 base.StartupUri = new Uri("FlowChartContent.xaml", UriKind.Relative);
-                Uri resourceLocator = new Uri("/星际特工编程软件;component/app.xaml", UriKind.Relative);
+                Uri resourceLocator = new Uri("/WPFPriviRel;component/app.xaml", UriKind.Relative);
                 Application.LoadComponent(this, resourceLocator);
             }
         }

@@ -17,7 +17,7 @@ namespace WPFPriviRel
 				if ((data[i] == 0xff) && (data[i - 1] == 0xff))
 				{
 					int num = data[i + 1];
-					if ((i + 2 + num) < data.Length)
+					if ((i + 1 + num) < data.Length)
 					{
 						buffer = new byte[num];
 						Array.Copy(data, i + 1, buffer, 0, num);
