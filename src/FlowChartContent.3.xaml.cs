@@ -8,7 +8,6 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Media;
-using WPFPriviRel.FlowChartModule;
 
 namespace WPFPriviRel
 {

@@ -8,7 +8,6 @@ using System.IO.Ports;
 using System.Windows.Ink;
 using System.Threading;
 using System.ComponentModel;
-using WPFPriviRel.Form;
 using Microsoft.Win32;
 using System.IO;
 using System.Collections.ObjectModel;
@@ -25,7 +24,6 @@ namespace WPFPriviRel
     public partial class FlowChartContent : Window
     {
         HidStream iStream;
-        private static bool isWorking = false;
         PositionEditControl PEC;
         private BackgroundWorker usbWorker;
         /// <summary>
@@ -43,7 +41,6 @@ namespace WPFPriviRel
         private bool Is_LeftMenu_Open = false;
         private bool Is_TopMenu_Open = true;
         private bool Is_Connecting = false;
-        private static bool Is_Connected;
         private bool _toConnetct = false;
         private bool Is_Multi_Chosen_Start=false;
         private bool Is_Multi_Chosen=false;
@@ -77,13 +74,6 @@ namespace WPFPriviRel
         private object ConnectTarget;
         private object Copy_Target;
 
-        /// <summary>
-        /// These arrays are static, so every FlowChartContent window shares them. They stay null
-        /// until disconnect or other code assigns them.
-        /// </summary>
-        private static double[] Default_Positions;
-        private static double[] Default_JeepPositions;
-        private static double[] Default_WalkPositions;
         /// <summary>
         /// Every position array holds 24 slots. Index 20 is marked for a12, and 21 to 23 are
         /// reserved and kept at zero.
