@@ -1,6 +1,6 @@
 namespace WPFPriviRel
 {
-	public partial class PrimalJeepPositionEditWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector
+	public partial class PrimalJeepPositionEditWindow : System.Windows.Window
 	{
 		/// <summary>
 		/// Turns the left thigh and every part below it about the X axis through the hip pivot. The

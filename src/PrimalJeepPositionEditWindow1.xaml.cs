@@ -13,22 +13,8 @@ using HidSharp;
 // Type: PrimalJeepPositionEditWindow
 namespace WPFPriviRel
 {
-    public partial class PrimalJeepPositionEditWindow : Window, IComponentConnector  // Inherit from Window and IComponentConnector
+    public partial class PrimalJeepPositionEditWindow : Window
     {
-        #region Fields declaration
-
-        // Private static variable
-        static byte[] OutputData = new byte[60];
-
-        static bool Is_Conntinue = false;
-
-        // Public static variable
-        public static bool Is_To_Write;
-
-        public static byte[] Adaptor_Positions = new byte[26];
-
-        #endregion
-
         void RightBackArmRoatated(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
             if (Is_Need_Change_Model)
@@ -372,7 +358,7 @@ namespace WPFPriviRel
 
         void backgroundworker1_DoWork(object sender, DoWorkEventArgs e)
         {
-            // Only the first 26 bytes of the 60-byte buffer go out: byte 0 is 26, byte 1 is 4,
+            // Only the first 26 bytes of the 32-byte buffer go out: byte 0 is 26, byte 1 is 4,
             // bytes 2 to 25 are the 24 slider positions. The packet is built on the UI thread
             // before the worker starts, so this thread only reads it.
             byte[] indata = UsbDataTransfer.DataToUSB(OutputData.Take(26).ToArray());
