@@ -312,13 +312,16 @@ namespace WPFPriviRel
         }
 
         /// <summary>
-        /// Adds one empty part to RootGeometryContainer. The new GeometryModel3D has no geometry or
-        /// material, so it draws nothing and cannot be hit-tested until both are set. This fails if
-        /// RootGeometryContainer is still null.
+        /// Adds one part to RootGeometryContainer. With no model art, each part is a small blank
+        /// tetrahedron with its own unfrozen DiffuseMaterial, which Select_Organ and the brush
+        /// resets repaint. This fails if RootGeometryContainer is still null.
         /// </summary>
         private ModelVisual3D AddPart(out GeometryModel3D material)
         {
-            material = new GeometryModel3D();
+            var mesh = new MeshGeometry3D();
+            mesh.Positions = Point3DCollection.Parse("0,0,0 10,0,0 0,10,0 0,0,10");
+            mesh.TriangleIndices = Int32Collection.Parse("0 2 1 0 1 3 0 3 2 1 2 3");
+            material = new GeometryModel3D(mesh, new DiffuseMaterial(Brushes.White));
             var part = new ModelVisual3D { Content = material };
             RootGeometryContainer.Children.Add(part);
             return part;
@@ -473,10 +476,9 @@ namespace WPFPriviRel
         private void AddJointRow(Panel panel, out TextBlock name, out ScrollBar slider, out TextBlock number)
         {
             name = new TextBlock();
-            // A new ScrollBar has Minimum 0, Maximum 1 and vertical orientation. Each slider keeps
-            // that range until it is set elsewhere, so its ValueChanged handler sees values only
-            // between 0 and 1.
-            slider = new ScrollBar();
+            // Each slider holds one servo value, which the code sets from bytes and sends as a
+            // byte, so its range is 0 to 255.
+            slider = new ScrollBar { Orientation = Orientation.Horizontal, Minimum = 0, Maximum = 255 };
             number = new TextBlock();
             panel.Children.Add(name);
             panel.Children.Add(slider);
