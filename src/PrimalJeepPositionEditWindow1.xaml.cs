@@ -181,10 +181,11 @@ namespace WPFPriviRel
                 Select_Organ("Tire_Left");
             }
             Num_Label_Extra_Adaptor20.Text = ((int)Extra_Adaptor_Slider20.Value).ToString();
-            // Tire_Left has no model rotation, and this handler does not set Is_To_Write.
+            // Tire_Left has no model rotation.
             Adaptor_Positions[22] = (byte)Extra_Adaptor_Slider20.Value;
+            Is_To_Write = true;
             Is_Move_Model = true;
-            MovingModel = "Tire_Left";
+            MovingModel = "TireLeft";
         }
 
         void Extra_Adaptor_Slider21_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
