@@ -232,7 +232,7 @@ namespace WPFPriviRel
             while (Is_Conntinue)
             {
                 System.Threading.Thread.Sleep(500);
-                if (Is_To_Write && (this.iStream != null) && Is_Connected && !stopping)     //向开发板写位置数据，这是个持续工作的线程
+                if (Is_To_Write && (iStream != null) && Is_Connected && !stopping)     //向开发板写位置数据，这是个持续工作的线程
                 {
                     // The flag is cleared before the write. A slider that changes during the write
                     // sets it again, and the change is sent on the next pass.

@@ -12,6 +12,172 @@ namespace WPFPriviRel
     public partial class PositionEditControl : UserControl
     {
         /// <summary>
+        /// LastSlider indexes of the right arm and chest joints. The left leg uses 0..4, the right
+        /// leg 5..9 and the left arm 10..13.
+        /// </summary>
+        enum Servo { S_SHOLDERR = 14, S_ARMR = 15, S_ELBOWR = 16, S_HURTR = 17, S_P10 = 18, S_P11 = 19 }
+
+        /// <summary>
+        /// servos indexes: 0 and 1 are the knees, 2 is the chest servo.
+        /// </summary>
+        enum Servo_Number { Servo_P2 = 2 }
+
+        /// <summary>
+        /// The root of the left arm chain: every left shoulder, arm, elbow and hand part turns
+        /// about X, so it has no parent to unwind.
+        /// </summary>
+        private void RotateShoulderLeft(double p)
+        {
+            double angle = LastSlider[10] - p;
+            if (angle == 0)
+                return;
+            Point3D center = new Point3D(0, 278.231, -14.964);
+            Matrix3D m = shoulderl00_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); shoulderl00_Matrix.Matrix = m;
+            m = shoulderl01_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); shoulderl01_Matrix.Matrix = m;
+            m = shoulderl02_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); shoulderl02_Matrix.Matrix = m;
+            m = shoulderl03_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); shoulderl03_Matrix.Matrix = m;
+            m = shoulderl04_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); shoulderl04_Matrix.Matrix = m;
+            m = arml00_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); arml00_Matrix.Matrix = m;
+            m = arml01_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); arml01_Matrix.Matrix = m;
+            m = arml02_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); arml02_Matrix.Matrix = m;
+            m = arml03_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); arml03_Matrix.Matrix = m;
+            m = arml04_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); arml04_Matrix.Matrix = m;
+            m = arml05_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); arml05_Matrix.Matrix = m;
+            m = arml06_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); arml06_Matrix.Matrix = m;
+            m = arml07_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); arml07_Matrix.Matrix = m;
+            m = arml08_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); arml08_Matrix.Matrix = m;
+            m = arml09_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); arml09_Matrix.Matrix = m;
+            m = elbowl00_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); elbowl00_Matrix.Matrix = m;
+            m = elbowl01_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); elbowl01_Matrix.Matrix = m;
+            m = elbowl02_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); elbowl02_Matrix.Matrix = m;
+            m = elbowl03_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); elbowl03_Matrix.Matrix = m;
+            m = handl00_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); handl00_Matrix.Matrix = m;
+            m = handl01_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); handl01_Matrix.Matrix = m;
+            m = handl02_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); handl02_Matrix.Matrix = m;
+            m = handl03_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); handl03_Matrix.Matrix = m;
+            LastSlider[10] = p;
+        }
+
+        /// <summary>
+        /// The shoulder is undone to 0 first, because the arm pivot is a rest-pose point.
+        /// </summary>
+        private void RotateArmLeft(double p)
+        {
+            double angle = LastSlider[11] - p;
+            if (angle == 0)
+                return;
+            double lastsholder = LastSlider[10];
+            RotateShoulderLeft(0);
+            Point3D center = new Point3D(64.499, 278.231, 0);
+            Matrix3D m = arml00_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 0, 1), angle), center); arml00_Matrix.Matrix = m;
+            m = arml01_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 0, 1), angle), center); arml01_Matrix.Matrix = m;
+            m = arml02_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 0, 1), angle), center); arml02_Matrix.Matrix = m;
+            m = arml03_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 0, 1), angle), center); arml03_Matrix.Matrix = m;
+            m = arml04_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 0, 1), angle), center); arml04_Matrix.Matrix = m;
+            m = arml05_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 0, 1), angle), center); arml05_Matrix.Matrix = m;
+            m = arml06_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 0, 1), angle), center); arml06_Matrix.Matrix = m;
+            m = arml07_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 0, 1), angle), center); arml07_Matrix.Matrix = m;
+            m = arml08_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 0, 1), angle), center); arml08_Matrix.Matrix = m;
+            m = arml09_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 0, 1), angle), center); arml09_Matrix.Matrix = m;
+            m = elbowl00_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 0, 1), angle), center); elbowl00_Matrix.Matrix = m;
+            m = elbowl01_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 0, 1), angle), center); elbowl01_Matrix.Matrix = m;
+            m = elbowl02_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 0, 1), angle), center); elbowl02_Matrix.Matrix = m;
+            m = elbowl03_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 0, 1), angle), center); elbowl03_Matrix.Matrix = m;
+            m = handl00_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 0, 1), angle), center); handl00_Matrix.Matrix = m;
+            m = handl01_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 0, 1), angle), center); handl01_Matrix.Matrix = m;
+            m = handl02_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 0, 1), angle), center); handl02_Matrix.Matrix = m;
+            m = handl03_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 0, 1), angle), center); handl03_Matrix.Matrix = m;
+            RotateShoulderLeft(lastsholder);
+            LastSlider[11] = p;
+        }
+
+        /// <summary>
+        /// Shoulder and arm are unwound to 0 and restored in reverse order, as for the right elbow.
+        /// </summary>
+        private void RotateElbowLeft(double p)
+        {
+            double angle = LastSlider[12] - p;
+            if (angle == 0)
+                return;
+            double lastsholder = LastSlider[10];
+            double lastarm = LastSlider[11];
+            RotateShoulderLeft(0);
+            RotateArmLeft(0);
+            Point3D center = new Point3D(63.499, 0, -14.964);
+            Matrix3D m = elbowl00_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 1, 0), angle), center); elbowl00_Matrix.Matrix = m;
+            m = elbowl01_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 1, 0), angle), center); elbowl01_Matrix.Matrix = m;
+            m = elbowl02_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 1, 0), angle), center); elbowl02_Matrix.Matrix = m;
+            m = elbowl03_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 1, 0), angle), center); elbowl03_Matrix.Matrix = m;
+            m = handl00_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 1, 0), angle), center); handl00_Matrix.Matrix = m;
+            m = handl01_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 1, 0), angle), center); handl01_Matrix.Matrix = m;
+            m = handl02_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 1, 0), angle), center); handl02_Matrix.Matrix = m;
+            m = handl03_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 1, 0), angle), center); handl03_Matrix.Matrix = m;
+            RotateArmLeft(lastarm);
+            RotateShoulderLeft(lastsholder);
+            LastSlider[12] = p;
+        }
+
+        /// <summary>
+        /// Shoulder, arm and elbow are unwound to 0; only the hand parts turn.
+        /// </summary>
+        private void RotateHandLeft(double p)
+        {
+            double angle = LastSlider[13] - p;
+            if (angle == 0)
+                return;
+            double lastsholder = LastSlider[10];
+            double lastarm = LastSlider[11];
+            double lastelbow = LastSlider[12];
+            RotateShoulderLeft(0);
+            RotateArmLeft(0);
+            RotateElbowLeft(0);
+            Point3D center = new Point3D(86.499, 185.731, 0);
+            Matrix3D m = handl00_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 0, 1), angle), center); handl00_Matrix.Matrix = m;
+            m = handl01_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 0, 1), angle), center); handl01_Matrix.Matrix = m;
+            m = handl02_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 0, 1), angle), center); handl02_Matrix.Matrix = m;
+            m = handl03_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(0, 0, 1), angle), center); handl03_Matrix.Matrix = m;
+            RotateElbowLeft(lastelbow);
+            RotateArmLeft(lastarm);
+            RotateShoulderLeft(lastsholder);
+            LastSlider[13] = p;
+        }
+
+        /// <summary>
+        /// The root of the right arm chain, the mirror of RotateShoulderLeft on the right parts.
+        /// </summary>
+        private void RotateShoulderRight(double p)
+        {
+            double angle = LastSlider[(int)Servo.S_SHOLDERR] - p;
+            if (angle == 0)
+                return;
+            Point3D center = new Point3D(0, 278.231, -14.964);
+            Matrix3D m = shoulderr00_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); shoulderr00_Matrix.Matrix = m;
+            m = shoulderr01_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); shoulderr01_Matrix.Matrix = m;
+            m = shoulderr02_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); shoulderr02_Matrix.Matrix = m;
+            m = shoulderr03_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); shoulderr03_Matrix.Matrix = m;
+            m = shoulderr04_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); shoulderr04_Matrix.Matrix = m;
+            m = armr00_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); armr00_Matrix.Matrix = m;
+            m = armr01_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); armr01_Matrix.Matrix = m;
+            m = armr02_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); armr02_Matrix.Matrix = m;
+            m = armr03_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); armr03_Matrix.Matrix = m;
+            m = armr04_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); armr04_Matrix.Matrix = m;
+            m = armr05_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); armr05_Matrix.Matrix = m;
+            m = armr06_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); armr06_Matrix.Matrix = m;
+            m = armr07_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); armr07_Matrix.Matrix = m;
+            m = armr08_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); armr08_Matrix.Matrix = m;
+            m = armr09_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); armr09_Matrix.Matrix = m;
+            m = elbowr00_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); elbowr00_Matrix.Matrix = m;
+            m = elbowr01_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); elbowr01_Matrix.Matrix = m;
+            m = elbowr02_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); elbowr02_Matrix.Matrix = m;
+            m = elbowr03_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); elbowr03_Matrix.Matrix = m;
+            m = handr00_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); handr00_Matrix.Matrix = m;
+            m = handr01_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); handr01_Matrix.Matrix = m;
+            m = handr02_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); handr02_Matrix.Matrix = m;
+            m = handr03_Matrix.Matrix; m.RotateAt(new Quaternion(new Vector3D(1, 0, 0), angle), center); handr03_Matrix.Matrix = m;
+            LastSlider[(int)Servo.S_SHOLDERR] = p;
+        }
+
+        /// <summary>
         /// The arm pivot is given in rest-pose coordinates, so the shoulder is first undone to 0,
         /// the arm turned, and the shoulder turned back to its stored value. Without this the arm
         /// would rotate about a point the shoulder has already moved.

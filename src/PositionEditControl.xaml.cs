@@ -9,7 +9,6 @@ using System.Windows.Media.Effects;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media.Media3D;
 using System.Windows.Threading;
-using Common;
 
 
 namespace WPFPriviRel
@@ -26,10 +25,5 @@ namespace WPFPriviRel
         /// Static, so every PositionEditControl instance shares this one HID stream to the robot.
         /// </summary>
         static HidStream iStream;
-        #region 线程测试
-
-        delegate void ExitEventHandler(object sender, EventArgs e);
-        ExitEventHandler h = null;
-        #endregion
     }
 }
