@@ -24,8 +24,8 @@ namespace WPFPriviRel
             {
                 // Every piece is read with "as" casts. If a visual's Content is not a
                 // GeometryModel3D, or its Material is not a DiffuseMaterial, the cast gives null
-                // and the next dereference throws NullReferenceException. The XAML must keep one
-                // plain DiffuseMaterial per piece for this to work.
+                // and the next dereference throws NullReferenceException. CreatePart gives every
+                // piece its own plain DiffuseMaterial for this to work.
                 GeometryModel3D geo00 = shoulderr00.Content as GeometryModel3D;
                 GeometryModel3D geo01 = shoulderr01.Content as GeometryModel3D;
                 GeometryModel3D geo02 = shoulderr02.Content as GeometryModel3D;

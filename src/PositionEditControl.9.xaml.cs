@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
+using System.Windows.Media;
 using System.Windows.Media.Media3D;
 using System.Windows.Shapes;
 
@@ -382,6 +383,11 @@ namespace WPFPriviRel
 
             controlPanel.Children.Add(CreateJointRow(out Extra_Adaptor21, Extra_Adaptor21_MouseLeftButtonDown,
                 out Extra_Adaptor_Slider21, Extra_Adaptor_Slider21_ValueChanged, out Num_Label_Extra_Adaptor21, out Lock21));
+            // The two wheel sliders are signed, -100..100, as MoveModel clamps them.
+            Extra_Adaptor_Slider20.Minimum = -100;
+            Extra_Adaptor_Slider20.Maximum = 100;
+            Extra_Adaptor_Slider21.Minimum = -100;
+            Extra_Adaptor_Slider21.Maximum = 100;
             controlPanel.Children.Add(CreateJointRow(out Extra_Adaptor22, null,
                 out Extra_Adaptor_Slider22, Extra_Adaptor_Slider22_ValueChanged, out Num_Label_Extra_Adaptor22, out Lock22));
             controlPanel.Children.Add(CreateJointRow(out Extra_Adaptor23, null,
@@ -394,7 +400,8 @@ namespace WPFPriviRel
             SpeedPanel = new StackPanel { Orientation = Orientation.Horizontal };
             Speed_TextBlock = new TextBlock();
             Speed_TextBlock.MouseLeftButtonDown += Speed_TextBlock_MouseLeftButtonDown;
-            SpeedSlider = new ScrollBar { Orientation = Orientation.Horizontal };
+            // Speed runs 1..100 and the delay 0..100, as MoveModel and the text boxes limit them.
+            SpeedSlider = new ScrollBar { Orientation = Orientation.Horizontal, Minimum = 1, Maximum = 100 };
             SpeedSlider.ValueChanged += SpeedLevelChanged;
             SpeedTextBox = new TextBox();
             SpeedTextBox.KeyDown += SpeedLevelChanged;
@@ -411,7 +418,7 @@ namespace WPFPriviRel
             DelayPanel = new StackPanel { Orientation = Orientation.Horizontal };
             Delay_TextBlock = new TextBlock();
             Delay_TextBlock.MouseLeftButtonDown += Delay_TextBlock_MouseLeftButtonDown;
-            TimeSlider = new ScrollBar { Orientation = Orientation.Horizontal };
+            TimeSlider = new ScrollBar { Orientation = Orientation.Horizontal, Minimum = 0, Maximum = 100 };
             TimeSlider.ValueChanged += TimeChanged;
             TimeTextBox = new TextBox();
             TimeTextBox.TextChanged += TimeTextChanged;
@@ -505,11 +512,16 @@ namespace WPFPriviRel
         /// <summary>
         /// Every part is added straight under RootGeometryContainer, so parts are flat siblings
         /// rather than a nested hierarchy. A part's transform does not carry over to any other
-        /// part, and each movable part's matrix must hold its full placement on its own.
+        /// part, and each movable part's matrix must hold its full placement on its own. The mesh is
+        /// a blank placeholder square; each part gets its own unfrozen DiffuseMaterial, which
+        /// Select_Organ and the brush resets recolour.
         /// </summary>
         private ModelVisual3D CreatePart(out GeometryModel3D model)
         {
-            model = new GeometryModel3D();
+            MeshGeometry3D mesh = new MeshGeometry3D();
+            mesh.Positions = new Point3DCollection { new Point3D(-5, -5, 0), new Point3D(5, -5, 0), new Point3D(5, 5, 0), new Point3D(-5, 5, 0) };
+            mesh.TriangleIndices = new Int32Collection { 0, 1, 2, 0, 2, 3 };
+            model = new GeometryModel3D(mesh, new DiffuseMaterial(Brushes.LightGray));
             ModelVisual3D part = new ModelVisual3D { Content = model };
             // RootGeometryContainer must already exist here, so every CreatePart call has to come
             // after it is built in InitializeComponent. Parts keep their creation order as child
@@ -534,7 +546,8 @@ namespace WPFPriviRel
             if (labelDown != null)
                 label.MouseLeftButtonDown += labelDown;
 
-            slider = new ScrollBar { Orientation = Orientation.Horizontal };
+            // The joint range 0..250, as MoveModel clamps it; the values go out as bytes.
+            slider = new ScrollBar { Orientation = Orientation.Horizontal, Minimum = 0, Maximum = 250 };
             slider.ValueChanged += valueChanged;
 
             number = new TextBlock();
