@@ -393,6 +393,12 @@ namespace WPFPriviRel
             controlPanel.Children.Add(CreateJointRow(out Extra_Adaptor23, null,
                 out Extra_Adaptor_Slider23, Extra_Adaptor_Slider23_ValueChanged, out Num_Label_Extra_Adaptor23, out Lock23));
 
+            // LockChecked reads the joint index from the button's name ("Lock17" gives 17).
+            ToggleButton[] locks = { Lock0, Lock1, Lock2, Lock3, Lock4, Lock5, Lock6, Lock7, Lock8, Lock9, Lock10, Lock11,
+                Lock12, Lock13, Lock14, Lock15, Lock16, Lock17, Lock18, Lock19, Lock20, Lock21, Lock22, Lock23 };
+            for (int i = 0; i < locks.Length; i++)
+                locks[i].Name = "Lock" + i;
+
             #endregion
 
             #region 速度面板控制
