@@ -466,11 +466,11 @@ namespace WPFPriviRel
             #region 按钮
 
             EditButtonsGrid = new Grid();
-            Button cancelButton = new Button();
+            Button cancelButton = new Button { Content = "取消", HorizontalAlignment = HorizontalAlignment.Left };
             cancelButton.Click += Cancel_Clicked;
-            Button agreedButton = new Button();
+            Button agreedButton = new Button { Content = "确定", HorizontalAlignment = HorizontalAlignment.Center };
             agreedButton.Click += Agreed_Clicked;
-            Default_Pos_Button = new Button();
+            Default_Pos_Button = new Button { Content = "默认姿态", HorizontalAlignment = HorizontalAlignment.Right };
             Default_Pos_Button.Click += Default_Pos_Button_Click;
             EditButtonsGrid.Children.Add(cancelButton);
             EditButtonsGrid.Children.Add(agreedButton);
@@ -478,11 +478,11 @@ namespace WPFPriviRel
             controlPanel.Children.Add(EditButtonsGrid);
 
             FreeButtonsGrid = new Grid();
-            ConfirmButton = new Button();
+            ConfirmButton = new Button { Content = "确认", HorizontalAlignment = HorizontalAlignment.Left };
             ConfirmButton.Click += ConfirmBtnClicked;
-            ReadPositionButton = new Button();
+            ReadPositionButton = new Button { Content = "读取位置", HorizontalAlignment = HorizontalAlignment.Center };
             ReadPositionButton.Click += ReadPositionBtnClicked;
-            CancelButton = new Button();
+            CancelButton = new Button { Content = "取消", HorizontalAlignment = HorizontalAlignment.Right };
             CancelButton.Click += FreeModeCancelClicked;
             FreeButtonsGrid.Children.Add(ConfirmButton);
             FreeButtonsGrid.Children.Add(ReadPositionButton);
