@@ -225,6 +225,7 @@ namespace WPFPriviRel
         //用户点击菜单连接启动按钮
         private void Connect_Clicked(object sender, RoutedEventArgs e)
         {
+            if (ConnectImg.IsEnabled) this.ConnectImg_MouseLeftButtonUp(sender, null);
         }
         //用户点击菜单制订连线条件按钮
         private void ProofMenuItem_Click(object sender, RoutedEventArgs e)
@@ -245,6 +246,7 @@ namespace WPFPriviRel
         //用户单机菜单“关闭连接”按钮
         private void Close_Connect_Clicked(object sender, RoutedEventArgs e)
         {
+            if (DisconnectImg.IsEnabled) this.DisconnectImg_MouseLeftButtonUp(sender, null);
         }
         #endregion
         #region "界面按钮控制事件"

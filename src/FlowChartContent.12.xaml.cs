@@ -673,7 +673,7 @@ namespace WPFPriviRel {
         }
 
         private void Menu_Open_File_Clicked(object sender, RoutedEventArgs e) {
-
+            this.OpenFileImg_MouseLeftButtonUp(sender, null);
         }
     }
 }

@@ -143,7 +143,7 @@ namespace WPFPriviRel {
             case 41:
             
             #line 167 "..\..\MainWindow.xaml"
-            ((System.Windows.Controls.MenuItem)(target)).Click += new System.Windows.RoutedEventHandler(this.MenuItem_Click);
+            ((System.Windows.Controls.MenuItem)(target)).Click += (s, a) => this.NewFileImg_MouseLeftButtonUp(s, null);
             
             #line default
             #line hidden
@@ -159,7 +159,7 @@ namespace WPFPriviRel {
             case 43:
             
             #line 171 "..\..\MainWindow.xaml"
-            ((System.Windows.Controls.MenuItem)(target)).Click += new System.Windows.RoutedEventHandler(this.Menu_Save_Clicked);
+            ((System.Windows.Controls.MenuItem)(target)).Click += (s, a) => this.SaveFileImg_MouseLeftButtonUp(s, null);
             
             #line default
             #line hidden
@@ -203,7 +203,7 @@ namespace WPFPriviRel {
             this.Menu_Download = ((System.Windows.Controls.MenuItem)(target));
             
             #line 186 "..\..\MainWindow.xaml"
-            this.Menu_Download.Click += new System.Windows.RoutedEventHandler(this.PositionDownLoad_Clicked);
+            this.Menu_Download.Click += (s, a) => { if (this.DownloadImg.IsEnabled) this.DownloadImg_MouseLeftButtonUp(s, null); };
             
             #line default
             #line hidden
@@ -463,7 +463,7 @@ namespace WPFPriviRel {
             case 77:
             
             #line 328 "..\..\MainWindow.xaml"
-            ((System.Windows.Controls.Button)(target)).Click += new System.Windows.RoutedEventHandler(this.MenuItem_Click);
+            ((System.Windows.Controls.Button)(target)).Click += (s, a) => this.NewFileImg_MouseLeftButtonUp(s, null);
             
             #line default
             #line hidden
@@ -479,7 +479,7 @@ namespace WPFPriviRel {
             case 79:
             
             #line 332 "..\..\MainWindow.xaml"
-            ((System.Windows.Controls.Button)(target)).Click += new System.Windows.RoutedEventHandler(this.Menu_Save_Clicked);
+            ((System.Windows.Controls.Button)(target)).Click += (s, a) => this.SaveFileImg_MouseLeftButtonUp(s, null);
             
             #line default
             #line hidden
@@ -488,7 +488,7 @@ namespace WPFPriviRel {
             this.ToolBarButton_Download = ((System.Windows.Controls.Button)(target));
             
             #line 338 "..\..\MainWindow.xaml"
-            this.ToolBarButton_Download.Click += new System.Windows.RoutedEventHandler(this.PositionDownLoad_Clicked);
+            this.ToolBarButton_Download.Click += (s, a) => { if (this.DownloadImg.IsEnabled) this.DownloadImg_MouseLeftButtonUp(s, null); };
             
             #line default
             #line hidden

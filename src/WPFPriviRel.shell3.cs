@@ -497,6 +497,7 @@ namespace WPFPriviRel {
         }
 
         private void Menu_DownLoadPrimalPosition_Click(object sender, System.Windows.RoutedEventArgs e) {
+            if (SetDefaultImg.IsEnabled) this.SetDefaultImg_MouseLeftButtonDown(sender, null);
         }
 
         private void SlimButton_Click(object sender, System.Windows.RoutedEventArgs e) {
@@ -649,9 +650,11 @@ namespace WPFPriviRel {
         }
 
         private void Menu_Clear_Pos_Click(object sender, System.Windows.RoutedEventArgs e) {
+            if (ClearPosImg.IsEnabled) this.ClearPosImg_MouseLeftButtonUp(sender, null);
         }
 
         private void Menu_UploadPostions_Click(object sender, System.Windows.RoutedEventArgs e) {
+            if (UpLoadImg.IsEnabled) this.UpLoadImg_MouseLeftButtonUp(sender, null);
         }
 
         private void LeftMenu_MouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
