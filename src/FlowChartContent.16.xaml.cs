@@ -43,6 +43,14 @@ namespace WPFPriviRel
 
         private void NumberSet_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
+            // The robots are numbered over the serial port that Com_Connect opens and hands back.
+            Com_Connect c = new Com_Connect();
+            c.ShowDialog();
+            if (!c.Is_Cannceled)
+            {
+                NumberSetWindow n = new NumberSetWindow(c.Com_Port);
+                n.ShowDialog();
+            }
         }
 
         /// <summary>
