@@ -141,6 +141,10 @@ namespace WPFPriviRel
                 }
                 Works_Strokes[Last_Button_Num] = new Stroke[WorkSpace.Strokes.Count];
                 WorkSpace.Strokes.CopyTo(Works_Strokes[Last_Button_Num], 0);
+                if (!NameDict.ContainsKey(Last_Button_Num))
+                {
+                    NameDict.Add(Last_Button_Num, NumberNow.Text);
+                }
             }
             else
             {
@@ -795,8 +799,6 @@ namespace WPFPriviRel
 
                     Connector thisConnector = nowAR._connect_to;
                     bool hasNext = true;
-                    // A loop that is not set gets no branch here, so thisConnector and hasNext
-                    // never change for it.
                     while (hasNext)
                     {
                         if (thisConnector.ConnectionType == 1 || thisConnector.ConnectionType == 4)
@@ -931,6 +933,17 @@ namespace WPFPriviRel
                                     {
                                         thisConnector = thisLoopItem._connect_to;
                                     }
+                                }
+                            }
+                            else
+                            {
+                                if (thisLoopItem._connect_to.Child == null)
+                                {
+                                    hasNext = false;
+                                }
+                                else
+                                {
+                                    thisConnector = thisLoopItem._connect_to;
                                 }
                             }
                         }
