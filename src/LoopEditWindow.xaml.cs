@@ -21,7 +21,6 @@ namespace WPFPriviRel
         {
             InitializeComponent();
             this.LoopTextBox.Text = LoopNumber.ToString();
-            this.LoopTextBox.Text = "2";
 
         }
         public bool Is_Canceled = false;

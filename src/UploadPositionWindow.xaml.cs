@@ -388,14 +388,15 @@ namespace WPFPriviRel
                 posData.Speed = -1;
                 posData.Pos = new int[24];
                 posData.number = SelectedNumber;
-                // The first byte encodes the loop marker. 0 means no loop. Above 128 means a loop
-                // start, with the count in the remainder, so 131 gives a start with 3 loops.
-                // Values from 1 to 128 mark a loop end with that count.
+                // The first byte encodes the loop marker. 0 means no loop. Above 128 means a frame
+                // of a loop, with the count in the remainder, so 131 gives 3 loops; only the first
+                // of a run above 128 starts the loop. Values from 1 to 128 mark a loop end with
+                // that count.
                 if (UploadedData[i][0] != 0)
                 {
                     if (UploadedData[i][0] > 128)
                     {
-                        posData.Is_Loop_Start = true;
+                        posData.Is_Loop_Start = i == 0 || UploadedData[i - 1][0] <= 128;
                         posData.Loop_Time = UploadedData[i][0] - 128;
                     }
                     else
@@ -490,7 +491,7 @@ namespace WPFPriviRel
                 {
                     if (UploadedData[i][0] > 128)
                     {
-                        posData.Is_Loop_Start = true;
+                        posData.Is_Loop_Start = i == 0 || UploadedData[i - 1][0] <= 128;
                         posData.Loop_Time = UploadedData[i][0] - 128;
                     }
                     else

@@ -150,7 +150,7 @@ namespace WPFPriviRel
                     int _01agr = 0;
                     int _02agr = 0;
                     int _03agr = 0;
-                    for (int j = 0; j < 17; j++)
+                    for (int j = 0; j < 24; j++)
                     {
                         if (j < 8)
                         {
