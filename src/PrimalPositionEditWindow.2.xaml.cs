@@ -198,9 +198,9 @@ namespace WPFPriviRel {
       this.MouseRightButtonUp += new MouseButtonEventHandler ( this.MainWindow_MouseRightButtonUp );
       this.MouseLeftButtonUp += new MouseButtonEventHandler ( this.MainWindow_MouseLeftButtonUp );
       this.Closing += new CancelEventHandler ( this.PositionEditWindow_Closing );
-      this.Is_To_Write = false;
-      this.Is_Connected = true;
-      this.Is_Conntinue = true;
+      Is_To_Write = false;
+      Is_Connected = true;
+      Is_Conntinue = true;
       this.Proof_Positions [ 0 ] = 125;
       this.Proof_Positions [ 1 ] = 125;
       this.Proof_Positions [ 2 ] = 215;
@@ -229,17 +229,17 @@ namespace WPFPriviRel {
       // Arrays are reference types, so Downloaded_Primal_Positions and Proof_Positions are the
       // same array here. A later write to either one shows through the other.
       this.Downloaded_Primal_Positions = Proof_Positions;
-      this.Adaptor_Positions [ 0 ] = 0x1b;
-      this.Adaptor_Positions [ 1 ] = 1;
+      Adaptor_Positions [ 0 ] = 0x1b;
+      Adaptor_Positions [ 1 ] = 1;
       // Adaptor_Positions layout: indexes 0 and 1 are header bytes, 2 through 25 hold servos 0
       // through 23, and index 0x1a (26) is a trailing byte. The cast drops any fraction, so 125.7
       // becomes 125.
       for ( int index = 0 ; index < 24 ; index++ ) {
-        this.Adaptor_Positions [ index + 2 ] = (byte) this.Proof_Positions [ index ];
+        Adaptor_Positions [ index + 2 ] = (byte) this.Proof_Positions [ index ];
       }
-      this.Adaptor_Positions [ 0x1a ] = 0;
-      this.Adaptor_Positions [ 0 ] = 0x1b;
-      this.Adaptor_Positions [ 1 ] = 1;
+      Adaptor_Positions [ 0x1a ] = 0;
+      Adaptor_Positions [ 0 ] = 0x1b;
+      Adaptor_Positions [ 1 ] = 1;
       //更改滑竿的值
       this.LeftThighSlider.Value = Proof_Positions [ 0 ];
       this.LeftLegSlider.Value = Proof_Positions [ 1 ];
@@ -349,20 +349,20 @@ namespace WPFPriviRel {
       this.MouseRightButtonUp += new MouseButtonEventHandler ( this.MainWindow_MouseRightButtonUp );
       this.MouseLeftButtonUp += new MouseButtonEventHandler ( this.MainWindow_MouseLeftButtonUp );
       this.Closing += new CancelEventHandler ( this.PositionEditWindow_Closing );
-      this.Is_To_Write = false;
-      this.Is_Connected = true;
-      this.Is_Conntinue = true;
+      Is_To_Write = false;
+      Is_Connected = true;
+      Is_Conntinue = true;
 
       //这个是下载样本的方法
       _proofpositions.CopyTo ( Proof_Positions , 0 );
-      this.Adaptor_Positions [ 0 ] = 0x1b;
-      this.Adaptor_Positions [ 1 ] = 1;
+      Adaptor_Positions [ 0 ] = 0x1b;
+      Adaptor_Positions [ 1 ] = 1;
       for (int i = 0; i < 24; i++) {
-        this.Adaptor_Positions [ i + 2 ] = (byte) this.Proof_Positions [ i ];
+        Adaptor_Positions [ i + 2 ] = (byte) this.Proof_Positions [ i ];
       }
-      this.Adaptor_Positions [ 0x1a ] = 0;
-      this.Adaptor_Positions [ 0 ] = 0x1b;
-      this.Adaptor_Positions [ 1 ] = 1;
+      Adaptor_Positions [ 0x1a ] = 0;
+      Adaptor_Positions [ 0 ] = 0x1b;
+      Adaptor_Positions [ 1 ] = 1;
       //更改滑竿的值
       this.LeftThighSlider.Value = Proof_Positions [ 0 ];
       this.LeftLegSlider.Value = Proof_Positions [ 1 ];
@@ -389,7 +389,7 @@ namespace WPFPriviRel {
       this.Extra_Adaptor_Slider22.Value = Proof_Positions [ 22 ];
       this.Extra_Adaptor_Slider23.Value = Proof_Positions [ 23 ];
       _proofpositions.CopyTo ( Proof_Positions , 0 );
-      this.iStream = Port;
+      iStream = Port;
       //组织通讯机器人的默认初始化协议
       _defauts [ 0x00 ] = (byte) 0xfd;
       _defauts [ 0x01 ] = 0x08;
@@ -469,22 +469,22 @@ namespace WPFPriviRel {
       this.MouseRightButtonUp += new MouseButtonEventHandler ( this.MainWindow_MouseRightButtonUp );
       this.MouseLeftButtonUp += new MouseButtonEventHandler ( this.MainWindow_MouseLeftButtonUp );
       this.Closing += new CancelEventHandler ( this.PositionEditWindow_Closing );
-      this.Is_To_Write = false;
-      this.Is_Connected = true;
-      this.Is_Conntinue = true;
+      Is_To_Write = false;
+      Is_Connected = true;
+      Is_Conntinue = true;
 
       //这个是下载样本的方法
       _proofpositions.CopyTo ( Proof_Positions , 0 );
       //保存最原始的样本
       _walkpositions.CopyTo ( Walk_Positions , 0 );
-      this.Adaptor_Positions [ 0 ] = 0x1b;
-      this.Adaptor_Positions [ 1 ] = 1;
+      Adaptor_Positions [ 0 ] = 0x1b;
+      Adaptor_Positions [ 1 ] = 1;
       for (int i = 0; i < 24; i++) {
-        this.Adaptor_Positions [ i + 2 ] = (byte) _walkpositions [ i ];
+        Adaptor_Positions [ i + 2 ] = (byte) _walkpositions [ i ];
       }
-      this.Adaptor_Positions [ 0x1a ] = 0;
-      this.Adaptor_Positions [ 0 ] = 0x1b;
-      this.Adaptor_Positions [ 1 ] = 1;
+      Adaptor_Positions [ 0x1a ] = 0;
+      Adaptor_Positions [ 0 ] = 0x1b;
+      Adaptor_Positions [ 1 ] = 1;
       //更改滑竿的值
       this.LeftThighSlider.Value = Walk_Positions [ 0 ];
       this.LeftLegSlider.Value = Walk_Positions [ 1 ];
@@ -511,7 +511,7 @@ namespace WPFPriviRel {
       this.Extra_Adaptor_Slider22.Value = Walk_Positions [ 22 ];
       this.Extra_Adaptor_Slider23.Value = Walk_Positions [ 23 ];
       _proofpositions.CopyTo ( Proof_Positions , 0 );
-      this.iStream = Port;
+      iStream = Port;
       //组织通讯机器人的默认初始化协议
       _defauts [ 0x00 ] = (byte) 0xfd;
       _defauts [ 0x01 ] = 0x08;
@@ -583,8 +583,8 @@ namespace WPFPriviRel {
       // Runs on the UI thread. Any report from PositionWorker means a write failed. Setting
       // iStream to null makes both worker loops skip their work from now on, because each one
       // checks for null before touching the stream.
-      if ( this.iStream != null ) {
-        this.iStream = null;
+      if ( iStream != null ) {
+        iStream = null;
       }
       // Sets the public error flag before Close, so code that handles the window's closing can
       // tell a communication failure from a normal close.
@@ -601,18 +601,18 @@ namespace WPFPriviRel {
       // Loops until Is_Conntinue is cleared and sends at most one packet every 500 ms. Several
       // slider moves inside one interval are merged into a single packet that carries the latest
       // values.
-      while ( this.Is_Conntinue ) {
+      while ( Is_Conntinue ) {
         Thread.Sleep ( 500 );
-        if ( !this.Is_To_Write || this.iStream == null || !this.Is_Connected ) {
+        if ( !Is_To_Write || iStream == null || !Is_Connected ) {
           continue;
         }
         // The flag is cleared before the write, not after. A slider change made while the packet
         // is being built sets it again, so that change goes out on the next tick instead of being
         // lost.
-        this.Is_To_Write = false;
-        byte [ ] packet = UsbDataTransfer.DataToUSB ( this.Adaptor_Positions );
+        Is_To_Write = false;
+        byte [ ] packet = UsbDataTransfer.DataToUSB ( Adaptor_Positions );
         try {
-          this.iStream.Write ( packet );
+          iStream.Write ( packet );
         } catch ( Exception ) {
           // This runs on the worker thread. ReportProgress hands the failure to the UI thread,
           // where PositionWorker_ProgressChanged drops the stream and closes the window.
@@ -620,8 +620,8 @@ namespace WPFPriviRel {
         }
         // A value of 50 in the trailing byte (index 0x1a = 26) is sent once and then reset to 0,
         // so later packets go out with 0 there.
-        if ( this.Adaptor_Positions [ 0x1a ] == 50 ) {
-          this.Adaptor_Positions [ 0x1a ] = 0;
+        if ( Adaptor_Positions [ 0x1a ] == 50 ) {
+          Adaptor_Positions [ 0x1a ] = 0;
         }
       }
     }
@@ -635,8 +635,8 @@ namespace WPFPriviRel {
       // Entering queues command 1. Leaving queues command 2, which asks the robot for its pose.
       // The mode only really ends after the reply has been shown and command 3 has been sent.
       // Until then, Agree, Cancel and this button stay disabled.
-      if ( !this.Is_Free_Mode ) {
-        this.Is_Free_Mode = true;
+      if ( !Is_Free_Mode ) {
+        Is_Free_Mode = true;
         this.AgreeButton.IsEnabled = false;
         this.CancelButton.IsEnabled = false;
         this.FreeCmd = 1;
@@ -690,7 +690,7 @@ namespace WPFPriviRel {
         this.AgreeButton.IsEnabled = true;
         this.CancelButton.IsEnabled = true;
         this.FreeCmd = -1;
-        this.Is_Free_Mode = false;
+        Is_Free_Mode = false;
         this.FreeButton.IsEnabled = true;
       }
     }
@@ -705,9 +705,9 @@ namespace WPFPriviRel {
       byte [ ] packet;
       // Polls every 100 ms. It does nothing while there is no stream or while manual mode is off,
       // so any FreeCmd value set outside the mode waits.
-      while ( this.Is_Conntinue ) {
+      while ( Is_Conntinue ) {
         Thread.Sleep ( 100 );
-        if ( this.iStream == null || !this.Is_Free_Mode ) {
+        if ( iStream == null || !Is_Free_Mode ) {
           continue;
         }
         // FreeCmd works as a small state machine. -1 means idle, 1 means enter, 2 means request
@@ -719,7 +719,7 @@ namespace WPFPriviRel {
             command [ 0 ] = 2;
             command [ 1 ] = 8;
             packet = UsbDataTransfer.DataToUSB ( command );
-            this.iStream.Write ( packet );
+            iStream.Write ( packet );
             this.FreeCmd = -1;
             break;
           case 2:
@@ -727,7 +727,7 @@ namespace WPFPriviRel {
             command [ 0 ] = 2;
             command [ 1 ] = 10;
             packet = UsbDataTransfer.DataToUSB ( command );
-            this.iStream.Write ( packet );
+            iStream.Write ( packet );
             // After the request is written, the loop switches to reading the reply in state 4 on
             // its next pass.
             this.FreeCmd = 4;
@@ -737,9 +737,9 @@ namespace WPFPriviRel {
             command [ 0 ] = 2;
             command [ 1 ] = 9;
             packet = UsbDataTransfer.DataToUSB ( command );
-            this.iStream.Write ( packet );
+            iStream.Write ( packet );
             this.FreeCmd = -1;
-            this.Is_Free_Mode = false;
+            Is_Free_Mode = false;
             this.FreeModeWorker.ReportProgress ( 4 );
             break;
           case 4:
@@ -748,7 +748,7 @@ namespace WPFPriviRel {
             Thread.Sleep ( 50 );
             byte [ ] buffer = new byte [ 64 ];
             try {
-              this.iStream.Read ( buffer , 0 , 64 );
+              iStream.Read ( buffer , 0 , 64 );
             } catch ( Exception ) {
               // If the read fails, FreeCmd stays 4, so the read is tried again on the next pass.
               break;
@@ -759,8 +759,8 @@ namespace WPFPriviRel {
             if ( data.Length == 26 ) {
               // A new array is built for each reply before ReportProgress. This way the UI thread
               // never reads an array that this loop is still filling.
-              this.outputData = new byte [ 24 ];
-              data.Skip ( 2 ).ToArray ( ).CopyTo ( this.outputData , 0 );
+              outputData = new byte [ 24 ];
+              data.Skip ( 2 ).ToArray ( ).CopyTo ( outputData , 0 );
               this.FreeModeWorker.ReportProgress ( 1 );
               this.FreeCmd = -1;
             }
@@ -794,8 +794,8 @@ namespace WPFPriviRel {
         this.Select_Organ("Bottom_Left");
       }
       // Slider index plus 2 gives the packet index. This is slider 0.
-      this.Adaptor_Positions [ 2 ] = (byte) value;
-      this.Is_To_Write = true;
+      Adaptor_Positions [ 2 ] = (byte) value;
+      Is_To_Write = true;
       if ( this.Num_Label_LeftThigh != null ) {
         this.Num_Label_LeftThigh.Text = value.ToString ( );
       }
@@ -818,8 +818,8 @@ namespace WPFPriviRel {
       if (this.Is_Initializing) {
         this.Select_Organ("Thigh_Left");
       }
-      this.Adaptor_Positions [ 3 ] = (byte) value;
-      this.Is_To_Write = true;
+      Adaptor_Positions [ 3 ] = (byte) value;
+      Is_To_Write = true;
       if ( this.Num_Label_LeftLeg != null ) {
         this.Num_Label_LeftLeg.Text = value.ToString ( );
       }
@@ -856,8 +856,8 @@ namespace WPFPriviRel {
       if (this.Is_Initializing) {
         this.Select_Organ("Leg_Left");
       }
-      this.Adaptor_Positions [ 4 ] = (byte) value;
-      this.Is_To_Write = true;
+      Adaptor_Positions [ 4 ] = (byte) value;
+      Is_To_Write = true;
       if ( this.Num_Label_LeftAnkel != null ) {
         this.Num_Label_LeftAnkel.Text = value.ToString ( );
       }
@@ -881,8 +881,8 @@ namespace WPFPriviRel {
       if (this.Is_Initializing) {
         this.Select_Organ("Ankel_Left");
       }
-      this.Adaptor_Positions [ 5 ] = (byte) value;
-      this.Is_To_Write = true;
+      Adaptor_Positions [ 5 ] = (byte) value;
+      Is_To_Write = true;
       if ( this.Num_Label_RightThigh != null ) {
         this.Num_Label_RightThigh.Text = value.ToString ( );
       }
@@ -904,8 +904,8 @@ namespace WPFPriviRel {
       if (this.Is_Initializing) {
         this.Select_Organ("Foot_Left");
       }
-      this.Adaptor_Positions [ 6 ] = (byte) value;
-      this.Is_To_Write = true;
+      Adaptor_Positions [ 6 ] = (byte) value;
+      Is_To_Write = true;
       if ( this.Num_Label_RightLeg != null ) {
         this.Num_Label_RightLeg.Text = value.ToString ( );
       }
@@ -928,8 +928,8 @@ namespace WPFPriviRel {
       if (this.Is_Initializing) {
         this.Select_Organ("Bottom_Right");
       }
-      this.Adaptor_Positions [ 7 ] = (byte) value;
-      this.Is_To_Write = true;
+      Adaptor_Positions [ 7 ] = (byte) value;
+      Is_To_Write = true;
       if ( this.Num_Label_RightAnkel != null ) {
         this.Num_Label_RightAnkel.Text = value.ToString ( );
       }

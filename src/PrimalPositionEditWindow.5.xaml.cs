@@ -11,11 +11,6 @@ namespace WPFPriviRel
     /// </summary>
     public partial class PrimalPositionEditWindow : Window
     {
-        public PrimalPositionEditWindow()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Maps the dragged part named in MovingModel to a slider and shifts that slider by the
         /// cursor offset, clamped to the slider's range. A name not listed here leaves every slider

@@ -21,11 +21,5 @@ namespace WPFPriviRel
         /// window holding its own.
         /// </summary>
         private static HidStream iStream;
-
-        public PrimalPositionEditWindow()
-        {
-            // Loads the XAML; named controls stay null until this call returns.
-            this.InitializeComponent();
-        }
     }
 }
