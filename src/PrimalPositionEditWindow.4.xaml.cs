@@ -9,6 +9,300 @@ namespace WPFPriviRel
     {
         #region 「视图转角度」
         /// <summary>
+        /// Left-leg counterpart of RotateBottomRight: turns every left-leg part about the Z axis through
+        /// (26.499, 198.231, 0), with the angle kept in LastSlider[0].
+        /// </summary>
+        private void RotateBottomLeft(double p)
+        {
+            double delta = LastSlider[0] - p;
+            if (delta == 0) return;
+            Matrix3D matrix = bottoml00_Matrix.Matrix;
+            matrix.RotateAt(new Quaternion(new Vector3D(0, 0, 1), delta), new Point3D(26.499, 198.231, 0));
+            bottoml00_Matrix.Matrix = matrix;
+            Matrix3D matrix2 = bottoml01_Matrix.Matrix;
+            matrix2.RotateAt(new Quaternion(new Vector3D(0, 0, 1), delta), new Point3D(26.499, 198.231, 0));
+            bottoml01_Matrix.Matrix = matrix2;
+            Matrix3D matrix3 = thighl00_Matrix.Matrix;
+            matrix3.RotateAt(new Quaternion(new Vector3D(0, 0, 1), delta), new Point3D(26.499, 198.231, 0));
+            thighl00_Matrix.Matrix = matrix3;
+            Matrix3D matrix4 = thighl01_Matrix.Matrix;
+            matrix4.RotateAt(new Quaternion(new Vector3D(0, 0, 1), delta), new Point3D(26.499, 198.231, 0));
+            thighl01_Matrix.Matrix = matrix4;
+            Matrix3D matrix5 = kneel00_Matrix.Matrix;
+            matrix5.RotateAt(new Quaternion(new Vector3D(0, 0, 1), delta), new Point3D(26.499, 198.231, 0));
+            kneel00_Matrix.Matrix = matrix5;
+            Matrix3D matrix6 = legl00_Matrix.Matrix;
+            matrix6.RotateAt(new Quaternion(new Vector3D(0, 0, 1), delta), new Point3D(26.499, 198.231, 0));
+            legl00_Matrix.Matrix = matrix6;
+            Matrix3D matrix7 = legl01_Matrix.Matrix;
+            matrix7.RotateAt(new Quaternion(new Vector3D(0, 0, 1), delta), new Point3D(26.499, 198.231, 0));
+            legl01_Matrix.Matrix = matrix7;
+            Matrix3D matrix8 = legl02_Matrix.Matrix;
+            matrix8.RotateAt(new Quaternion(new Vector3D(0, 0, 1), delta), new Point3D(26.499, 198.231, 0));
+            legl02_Matrix.Matrix = matrix8;
+            Matrix3D matrix9 = legl03_Matrix.Matrix;
+            matrix9.RotateAt(new Quaternion(new Vector3D(0, 0, 1), delta), new Point3D(26.499, 198.231, 0));
+            legl03_Matrix.Matrix = matrix9;
+            Matrix3D matrix10 = legl04_Matrix.Matrix;
+            matrix10.RotateAt(new Quaternion(new Vector3D(0, 0, 1), delta), new Point3D(26.499, 198.231, 0));
+            legl04_Matrix.Matrix = matrix10;
+            Matrix3D matrix11 = tirel00_Matrix.Matrix;
+            matrix11.RotateAt(new Quaternion(new Vector3D(0, 0, 1), delta), new Point3D(26.499, 198.231, 0));
+            tirel00_Matrix.Matrix = matrix11;
+            Matrix3D matrix12 = tirel01_Matrix.Matrix;
+            matrix12.RotateAt(new Quaternion(new Vector3D(0, 0, 1), delta), new Point3D(26.499, 198.231, 0));
+            tirel01_Matrix.Matrix = matrix12;
+            Matrix3D matrix13 = ankell00_Matrix.Matrix;
+            matrix13.RotateAt(new Quaternion(new Vector3D(0, 0, 1), delta), new Point3D(26.499, 198.231, 0));
+            ankell00_Matrix.Matrix = matrix13;
+            Matrix3D matrix14 = ankell01_Matrix.Matrix;
+            matrix14.RotateAt(new Quaternion(new Vector3D(0, 0, 1), delta), new Point3D(26.499, 198.231, 0));
+            ankell01_Matrix.Matrix = matrix14;
+            Matrix3D matrix15 = footl00_Matrix.Matrix;
+            matrix15.RotateAt(new Quaternion(new Vector3D(0, 0, 1), delta), new Point3D(26.499, 198.231, 0));
+            footl00_Matrix.Matrix = matrix15;
+            Matrix3D matrix16 = footl01_Matrix.Matrix;
+            matrix16.RotateAt(new Quaternion(new Vector3D(0, 0, 1), delta), new Point3D(26.499, 198.231, 0));
+            footl01_Matrix.Matrix = matrix16;
+            Matrix3D matrix17 = footl02_Matrix.Matrix;
+            matrix17.RotateAt(new Quaternion(new Vector3D(0, 0, 1), delta), new Point3D(26.499, 198.231, 0));
+            footl02_Matrix.Matrix = matrix17;
+            Matrix3D matrix18 = footl03_Matrix.Matrix;
+            matrix18.RotateAt(new Quaternion(new Vector3D(0, 0, 1), delta), new Point3D(26.499, 198.231, 0));
+            footl03_Matrix.Matrix = matrix18;
+            Matrix3D matrix19 = footl04_Matrix.Matrix;
+            matrix19.RotateAt(new Quaternion(new Vector3D(0, 0, 1), delta), new Point3D(26.499, 198.231, 0));
+            footl04_Matrix.Matrix = matrix19;
+            LastSlider[0] = p;
+        }
+
+        /// <summary>
+        /// Left-leg counterpart of RotateThighRight, with the angle kept in LastSlider[1].
+        /// </summary>
+        private void RotateThighLeft(double p)
+        {
+            double delta = LastSlider[1] - p;
+            if (delta == 0) return;
+            double tempSliderBFL = LastSlider[0];
+            RotateBottomLeft(0);
+            Matrix3D matrix = thighl00_Matrix.Matrix;
+            matrix.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0, 159.231, -16.964));
+            thighl00_Matrix.Matrix = matrix;
+            Matrix3D matrix2 = thighl01_Matrix.Matrix;
+            matrix2.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0, 159.231, -16.964));
+            thighl01_Matrix.Matrix = matrix2;
+            Matrix3D matrix3 = kneel00_Matrix.Matrix;
+            matrix3.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0, 159.231, -16.964));
+            kneel00_Matrix.Matrix = matrix3;
+            Matrix3D matrix4 = legl00_Matrix.Matrix;
+            matrix4.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0, 159.231, -16.964));
+            legl00_Matrix.Matrix = matrix4;
+            Matrix3D matrix5 = legl01_Matrix.Matrix;
+            matrix5.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0, 159.231, -16.964));
+            legl01_Matrix.Matrix = matrix5;
+            Matrix3D matrix6 = legl02_Matrix.Matrix;
+            matrix6.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0, 159.231, -16.964));
+            legl02_Matrix.Matrix = matrix6;
+            Matrix3D matrix7 = legl03_Matrix.Matrix;
+            matrix7.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0, 159.231, -16.964));
+            legl03_Matrix.Matrix = matrix7;
+            Matrix3D matrix8 = legl04_Matrix.Matrix;
+            matrix8.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0, 159.231, -16.964));
+            legl04_Matrix.Matrix = matrix8;
+            Matrix3D matrix9 = tirel00_Matrix.Matrix;
+            matrix9.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0, 159.231, -16.964));
+            tirel00_Matrix.Matrix = matrix9;
+            Matrix3D matrix10 = tirel01_Matrix.Matrix;
+            matrix10.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0, 159.231, -16.964));
+            tirel01_Matrix.Matrix = matrix10;
+            Matrix3D matrix11 = ankell00_Matrix.Matrix;
+            matrix11.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0, 159.231, -16.964));
+            ankell00_Matrix.Matrix = matrix11;
+            Matrix3D matrix12 = ankell01_Matrix.Matrix;
+            matrix12.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0, 159.231, -16.964));
+            ankell01_Matrix.Matrix = matrix12;
+            Matrix3D matrix13 = footl00_Matrix.Matrix;
+            matrix13.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0, 159.231, -16.964));
+            footl00_Matrix.Matrix = matrix13;
+            Matrix3D matrix14 = footl01_Matrix.Matrix;
+            matrix14.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0, 159.231, -16.964));
+            footl01_Matrix.Matrix = matrix14;
+            Matrix3D matrix15 = footl02_Matrix.Matrix;
+            matrix15.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0, 159.231, -16.964));
+            footl02_Matrix.Matrix = matrix15;
+            Matrix3D matrix16 = footl03_Matrix.Matrix;
+            matrix16.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0, 159.231, -16.964));
+            footl03_Matrix.Matrix = matrix16;
+            Matrix3D matrix17 = footl04_Matrix.Matrix;
+            matrix17.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0, 159.231, -16.964));
+            footl04_Matrix.Matrix = matrix17;
+
+            RotateBottomLeft(tempSliderBFL);
+            LastSlider[1] = p;
+        }
+
+        /// <summary>
+        /// Left-leg counterpart of RotateLegRight, with the angle kept in LastSlider[2].
+        /// </summary>
+        private void RotateLegLeft(double p)
+        {
+            double delta = LastSlider[2] - p;
+            if (delta == 0) return;
+            double tempSliderBFL = LastSlider[0];
+            double tempSliderSFL = LastSlider[1];
+            RotateBottomLeft(0);
+            RotateThighLeft(0);
+            Matrix3D matrix = kneel00_Matrix.Matrix;
+            matrix.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0.000, 92.231, -16.964));
+            kneel00_Matrix.Matrix = matrix;
+            Matrix3D matrix2 = legl00_Matrix.Matrix;
+            matrix2.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0.000, 92.231, -16.964));
+            legl00_Matrix.Matrix = matrix2;
+            Matrix3D matrix3 = legl01_Matrix.Matrix;
+            matrix3.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0.000, 92.231, -16.964));
+            legl01_Matrix.Matrix = matrix3;
+            Matrix3D matrix4 = legl02_Matrix.Matrix;
+            matrix4.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0.000, 92.231, -16.964));
+            legl02_Matrix.Matrix = matrix4;
+            Matrix3D matrix5 = legl03_Matrix.Matrix;
+            matrix5.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0.000, 92.231, -16.964));
+            legl03_Matrix.Matrix = matrix5;
+            Matrix3D matrix6 = legl04_Matrix.Matrix;
+            matrix6.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0.000, 92.231, -16.964));
+            legl04_Matrix.Matrix = matrix6;
+            Matrix3D matrix7 = tirel00_Matrix.Matrix;
+            matrix7.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0.000, 92.231, -16.964));
+            tirel00_Matrix.Matrix = matrix7;
+            Matrix3D matrix8 = tirel01_Matrix.Matrix;
+            matrix8.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0.000, 92.231, -16.964));
+            tirel01_Matrix.Matrix = matrix8;
+            Matrix3D matrix9 = ankell00_Matrix.Matrix;
+            matrix9.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0.000, 92.231, -16.964));
+            ankell00_Matrix.Matrix = matrix9;
+            Matrix3D matrix10 = ankell01_Matrix.Matrix;
+            matrix10.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0.000, 92.231, -16.964));
+            ankell01_Matrix.Matrix = matrix10;
+            Matrix3D matrix11 = footl00_Matrix.Matrix;
+            matrix11.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0.000, 92.231, -16.964));
+            footl00_Matrix.Matrix = matrix11;
+            Matrix3D matrix12 = footl01_Matrix.Matrix;
+            matrix12.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0.000, 92.231, -16.964));
+            footl01_Matrix.Matrix = matrix12;
+            Matrix3D matrix13 = footl02_Matrix.Matrix;
+            matrix13.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0.000, 92.231, -16.964));
+            footl02_Matrix.Matrix = matrix13;
+            Matrix3D matrix14 = footl03_Matrix.Matrix;
+            matrix14.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0.000, 92.231, -16.964));
+            footl03_Matrix.Matrix = matrix14;
+            Matrix3D matrix15 = footl04_Matrix.Matrix;
+            matrix15.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0.000, 92.231, -16.964));
+            footl04_Matrix.Matrix = matrix15;
+            RotateThighLeft(tempSliderSFL);
+            RotateBottomLeft(tempSliderBFL);
+            LastSlider[2] = p;
+        }
+
+        /// <summary>
+        /// Left-leg counterpart of RotateKneeRight: only kneel00 turns, with the angle kept in servos[0].
+        /// </summary>
+        private void RotateKneeLeft(double p)
+        {
+            double delta = servos[0] - p;
+            if (delta == 0) return;
+            double tempSliderBFL = LastSlider[0];
+            double tempSliderSFL = LastSlider[1];
+            double tempSliderLFL = LastSlider[2];
+            RotateBottomLeft(0);
+            RotateThighLeft(0);
+            RotateLegLeft(0);
+            Matrix3D matrix = kneel00_Matrix.Matrix;
+            matrix.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0.000, 111.981, 0.036));
+            kneel00_Matrix.Matrix = matrix;
+            RotateLegLeft(tempSliderLFL);
+            RotateThighLeft(tempSliderSFL);
+            RotateBottomLeft(tempSliderBFL);
+            servos[0] = p;
+        }
+
+        /// <summary>
+        /// Left-leg counterpart of RotateAnkelRight, with the angle kept in LastSlider[3].
+        /// </summary>
+        private void RotateAnkelLeft(double p)
+        {
+            double delta = LastSlider[3] - p;
+            if (delta == 0) return;
+            double tempSliderBFL = LastSlider[0];
+            double tempSliderSFL = LastSlider[1];
+            double tempSliderLFL = LastSlider[2];
+            RotateBottomLeft(0);
+            RotateThighLeft(0);
+            RotateLegLeft(0);
+            Matrix3D matrix = ankell00_Matrix.Matrix;
+            matrix.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0.000, 35.231, 5.736));
+            ankell00_Matrix.Matrix = matrix;
+            Matrix3D matrix2 = ankell01_Matrix.Matrix;
+            matrix2.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0.000, 35.231, 5.736));
+            ankell01_Matrix.Matrix = matrix2;
+            Matrix3D matrix3 = footl00_Matrix.Matrix;
+            matrix3.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0.000, 35.231, 5.736));
+            footl00_Matrix.Matrix = matrix3;
+            Matrix3D matrix4 = footl01_Matrix.Matrix;
+            matrix4.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0.000, 35.231, 5.736));
+            footl01_Matrix.Matrix = matrix4;
+            Matrix3D matrix5 = footl02_Matrix.Matrix;
+            matrix5.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0.000, 35.231, 5.736));
+            footl02_Matrix.Matrix = matrix5;
+            Matrix3D matrix6 = footl03_Matrix.Matrix;
+            matrix6.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0.000, 35.231, 5.736));
+            footl03_Matrix.Matrix = matrix6;
+            Matrix3D matrix7 = footl04_Matrix.Matrix;
+            matrix7.RotateAt(new Quaternion(new Vector3D(1, 0.00000, 0.000), delta), new Point3D(0.000, 35.231, 5.736));
+            footl04_Matrix.Matrix = matrix7;
+            RotateLegLeft(tempSliderLFL);
+            RotateThighLeft(tempSliderSFL);
+            RotateBottomLeft(tempSliderBFL);
+            LastSlider[3] = p;
+        }
+
+        /// <summary>
+        /// Left-leg counterpart of RotateFootRight: the foot turns about the Z axis through (26.499, 18.231,
+        /// 0), with the angle kept in LastSlider[4].
+        /// </summary>
+        private void RotateFootLeft(double p)
+        {
+            double delta = LastSlider[4] - p;
+            if (delta == 0) return;
+            double tempSliderBFL = LastSlider[0];
+            double tempSliderSFL = LastSlider[1];
+            double tempSliderLFL = LastSlider[2];
+            double tempSliderAFL = LastSlider[3];
+            RotateBottomLeft(0);
+            RotateThighLeft(0);
+            RotateLegLeft(0);
+            RotateAnkelLeft(0);
+            Matrix3D matrix = footl00_Matrix.Matrix;
+            matrix.RotateAt(new Quaternion(new Vector3D(0, 0, 1), delta), new Point3D(26.499, 18.231, 0));
+            footl00_Matrix.Matrix = matrix;
+            Matrix3D matrix2 = footl01_Matrix.Matrix;
+            matrix2.RotateAt(new Quaternion(new Vector3D(0, 0, 1), delta), new Point3D(26.499, 18.231, 0));
+            footl01_Matrix.Matrix = matrix2;
+            Matrix3D matrix3 = footl02_Matrix.Matrix;
+            matrix3.RotateAt(new Quaternion(new Vector3D(0, 0, 1), delta), new Point3D(26.499, 18.231, 0));
+            footl02_Matrix.Matrix = matrix3;
+            Matrix3D matrix4 = footl03_Matrix.Matrix;
+            matrix4.RotateAt(new Quaternion(new Vector3D(0, 0, 1), delta), new Point3D(26.499, 18.231, 0));
+            footl03_Matrix.Matrix = matrix4;
+            Matrix3D matrix5 = footl04_Matrix.Matrix;
+            matrix5.RotateAt(new Quaternion(new Vector3D(0, 0, 1), delta), new Point3D(26.499, 18.231, 0));
+            footl04_Matrix.Matrix = matrix5;
+            RotateAnkelLeft(tempSliderAFL);
+            RotateLegLeft(tempSliderLFL);
+            RotateThighLeft(tempSliderSFL);
+            RotateBottomLeft(tempSliderBFL);
+            LastSlider[4] = p;
+        }
+
+        /// <summary>
         /// Turns every right-leg part from the hip down about the Z axis through the fixed pivot
         /// (-26.501, 198.231, 0). The pivot is in rest-pose coordinates, so callers undo this turn
         /// before turning a lower joint and then restore it.
