@@ -328,8 +328,9 @@ namespace WPFPriviRel
             }
             Num_Label_Extra_Adaptor20.Text = ((int)Extra_Adaptor_Slider20.Value).ToString();
             Adaptor_Positions[22] = (byte)Extra_Adaptor_Slider20.Value;
+            Is_To_Write = true;
             Is_Move_Model = true;
-            MovingModel = "Tire_Left";
+            MovingModel = "TireLeft";
         }
 
         private void Extra_Adaptor_Slider21_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
