@@ -15,7 +15,7 @@ namespace WPFPriviRel
             if (!this._contentLoaded)
             {
                 this._contentLoaded = true;
-                base.StartupUri = new Uri("FlowChartContent.xaml", UriKind.Relative);
+                base.StartupUri = new Uri("LogoWindow.xaml", UriKind.Relative);
                 Uri resourceLocator = new Uri("/WPFPriviRel;component/app.xaml", UriKind.Relative);
                 Application.LoadComponent(this, resourceLocator);
             }

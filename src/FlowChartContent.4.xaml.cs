@@ -532,7 +532,7 @@ namespace WPFPriviRel
                     // into Start_AR.
                     if (startflag)
                     {
-                        Start_AR[target.Item_Belonged] = (object)target;
+                        Start_AR[target.Item_Belonged] = target;
                     }
                 }
                 // ConnectType 2 means the drag started on a loop label view. ConnectTarget is cast
