@@ -327,6 +327,7 @@ namespace WPFPriviRel
                     if (tmp2.Item_Number > AR_Tmp.Item_Number)
                     {
                         InkCanvas.SetTop(tmp2, InkCanvas.GetTop(tmp2) - 64);
+                        LI_Tmp.PosesinLoop[tmp2.Item_Number - 1] = tmp2;
                         tmp2.Text_Content.Text = tmp2.Item_Number.ToString();
                         tmp2.Item_Number -= 1;
                     }
@@ -676,9 +677,8 @@ namespace WPFPriviRel
                     // Blocks after the deleted one move up a slot and are renumbered, in the same
                     // way as in the drag-out path.
                     InkCanvas.SetTop(tmp, 10 + (tmp.Item_Number - 1) * 64);
-                    // The PosesinLoop write uses Item_Content, not the loop block's own index. It
-                    // needs Item_Content to be a valid index in PosesinLoop.
-                    Current_LoopItem.PosesinLoop[Current_LoopItem.Item_Content - 1] = Current_LoopItem.PosesinLoop[Current_LoopItem.Item_Content];
+                    // PosesinLoop, which Save and Download read, moves up with it.
+                    Current_LoopItem.PosesinLoop[tmp.Item_Number - 1] = tmp;
                     tmp.Text_Content.Text = tmp.Item_Number.ToString();
                     tmp.Item_Number -= 1;
                 }

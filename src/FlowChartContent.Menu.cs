@@ -23,14 +23,16 @@ namespace WPFPriviRel
         }
 
         #region 画布右键菜单
-        //在右键点开菜单的位置添加动作模块
+        // The workspace menu's entries put the new element where the pointer is, 48 left and 27
+        // up of it as a dragged block sits (FlowChartContent.6), and insert blocks at index 0 and
+        // loops at the end as the toolbar's AddPosImg and AddLoopImg do.
         private void Menu_AddMotion_Click(object sender, RoutedEventArgs e)
         {
             ActionRectangle NewRect = Create_Rect();
             this.WorkSpace.Children.Insert(0, NewRect);
             Point P = Mouse.GetPosition(this.WorkSpace);
-            InkCanvas.SetLeft(NewRect, P.X);
-            InkCanvas.SetTop(NewRect, P.Y);
+            InkCanvas.SetLeft(NewRect, P.X - 48);
+            InkCanvas.SetTop(NewRect, P.Y - 27);
         }
 
         private void Menu_AddLoop_Click(object sender, RoutedEventArgs e)
@@ -38,8 +40,8 @@ namespace WPFPriviRel
             LoopItemVerLabView NewLoop = Create_Loop();
             this.WorkSpace.Children.Add(NewLoop);
             Point P = Mouse.GetPosition(this.WorkSpace);
-            InkCanvas.SetLeft(NewLoop, P.X);
-            InkCanvas.SetTop(NewLoop, P.Y);
+            InkCanvas.SetLeft(NewLoop, P.X - 48);
+            InkCanvas.SetTop(NewLoop, P.Y - 27);
         }
 
         private void Menu_AddSpecialPos_Click(object sender, RoutedEventArgs e)
@@ -47,14 +49,14 @@ namespace WPFPriviRel
             ActionRectangle NewRect = Creat_Special_Rec();
             this.WorkSpace.Children.Insert(0, NewRect);
             Point P = Mouse.GetPosition(this.WorkSpace);
-            InkCanvas.SetLeft(NewRect, P.X);
-            InkCanvas.SetTop(NewRect, P.Y);
+            InkCanvas.SetLeft(NewRect, P.X - 48);
+            InkCanvas.SetTop(NewRect, P.Y - 27);
         }
 
         /// <summary>
         /// Pastes what the last copy marked: CopyType 1 the block in Copy_Target, 2 the loop in
         /// Copy_Target, 3 every element of the multi-selection as it stands now. The copies are not
-        /// connected; a group keeps its layout, with its top-left corner at the pointer.
+        /// connected; a group keeps its layout, its top-left element placed as a single one.
         /// </summary>
         private void Menu_Prase_Click(object sender, RoutedEventArgs e)
         {
@@ -62,8 +64,8 @@ namespace WPFPriviRel
             if (this.CopyType == 1 || this.CopyType == 2)
             {
                 UIElement NewItem = Paste_Item(this.Copy_Target as UIElement);
-                InkCanvas.SetLeft(NewItem, P.X);
-                InkCanvas.SetTop(NewItem, P.Y);
+                InkCanvas.SetLeft(NewItem, P.X - 48);
+                InkCanvas.SetTop(NewItem, P.Y - 27);
             }
             else if (this.CopyType == 3 && this.Multi_Chose_Collection.Count != 0)
             {
@@ -77,8 +79,8 @@ namespace WPFPriviRel
                 foreach (UIElement item in this.Multi_Chose_Collection)
                 {
                     UIElement NewItem = Paste_Item(item);
-                    InkCanvas.SetLeft(NewItem, P.X + InkCanvas.GetLeft(item) - Min_Left);
-                    InkCanvas.SetTop(NewItem, P.Y + InkCanvas.GetTop(item) - Min_Top);
+                    InkCanvas.SetLeft(NewItem, P.X - 48 + InkCanvas.GetLeft(item) - Min_Left);
+                    InkCanvas.SetTop(NewItem, P.Y - 27 + InkCanvas.GetTop(item) - Min_Top);
                 }
             }
         }

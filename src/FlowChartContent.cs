@@ -129,8 +129,8 @@ namespace WPFPriviRel
             this.usbWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.usbWorker_DoWork);
             this.usbWorker.WorkerReportsProgress = true;
             this.usbWorker.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(this.usbWorker_ProgressChanged);
-            // The worker loops only while isWorking is true, checking once per second. Because
-            // isWorking starts false, DoWork returns at once unless the flag was set earlier.
+            // The worker loops only while isWorking is true, checking once per second, until
+            // closing the window clears the flag.
             this.usbWorker.RunWorkerAsync();
 
             // Subscribes to HidSharp's device list so that plugging or unplugging a USB device
