@@ -79,7 +79,7 @@ namespace WPFPriviRel
             if (!this._contentLoaded)
             {
                 this._contentLoaded = true;
-                Uri resourceLocator = new Uri("/星际特工编程软件;component/actionrectangle.xaml", UriKind.Relative);
+                Uri resourceLocator = new Uri("/WPFPriviRel;component/actionrectangle.xaml", UriKind.Relative);
                 Application.LoadComponent(this, resourceLocator);
             }
         }
