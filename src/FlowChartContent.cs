@@ -124,6 +124,8 @@ namespace WPFPriviRel
             
             // Setting defaults stays disabled until a device is connected.
             this.SetDefaultImg.IsEnabled = false;
+            // The default-position panel counts as open once its opening storyboard has run.
+            (this.FindResource("SettingOpen") as Storyboard).Completed += new EventHandler(this.OpenMenu_Completed);
             
             this.usbWorker = new System.ComponentModel.BackgroundWorker();
             this.usbWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.usbWorker_DoWork);
@@ -242,6 +244,7 @@ namespace WPFPriviRel
             this.ClearPosImg.IsEnabled = false;
             this.SetDefaultImg.IsEnabled = false;
             this.FreeModeBtn.IsEnabled = false;
+            this.USBModeImg.IsEnabled = false;
             this.DefaultSelectGrid.Visibility = Visibility.Hidden;
             currentVersionDate = new DateTime(2019, 9, 3);
         }
