@@ -50,6 +50,7 @@ namespace WPFPriviRel
             {
                 NumberSetWindow n = new NumberSetWindow(c.Com_Port);
                 n.ShowDialog();
+                c.Com_Port.Close();
             }
         }
 

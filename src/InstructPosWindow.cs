@@ -10,10 +10,10 @@ namespace WPFPriviRel
     public partial class InstructPosWindow : Window
     {
         /// <summary>
-        /// Set only by Accept and Cancel, so callers can read it after ShowDialog returns; the
-        /// field initializer gives false if the window is closed any other way.
+        /// Set false only by Accept, so callers can read it after ShowDialog returns; closing the
+        /// window any other way leaves it cancelled.
         /// </summary>
-        public bool Is_Canceled = false;
+        public bool Is_Canceled = true;
         /// <summary>
         /// Stays -1 when the window is built with the parameterless constructor and Accept is never
         /// reached.

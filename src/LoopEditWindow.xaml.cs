@@ -23,7 +23,7 @@ namespace WPFPriviRel
             this.LoopTextBox.Text = LoopNumber.ToString();
 
         }
-        public bool Is_Canceled = false;
+        public bool Is_Canceled = true;
         public int Loop_Number = 0;
         /// <summary>
         /// Only the digit-row keys and Backspace get through. Every other key, including the
@@ -67,6 +67,7 @@ namespace WPFPriviRel
         private void ConfirmButton_Click_Handler(object sender, RoutedEventArgs e)
         {
             Loop_Number = int.Parse(this.LoopTextBox.Text);
+            Is_Canceled = false;
             this.Close();
         }
 

@@ -31,7 +31,7 @@ namespace WPFPriviRel
         {
             this.InitializeComponent();
             Serial_Name = "";
-            Is_Cannceled = false;
+            Is_Cannceled = true;
             this.Com_List.SelectionMode = SelectionMode.Single;
             string[] CommPortNames = SerialPort.GetPortNames();
             foreach (string port in CommPortNames)
@@ -84,6 +84,8 @@ namespace WPFPriviRel
                 // Open throws if the port is missing or in use. The workers start only after it
                 // succeeds.
                 ProofConnectWindow._serialPort.Open();
+                ProofConnectWindow.Is_Connected = false;
+                ProofConnectWindow.Is_Completed = false;
                 ProofConnectWindow._continue = true;
                 this.backgroundWorker2.RunWorkerAsync();
                 this.backgroundWorker1.RunWorkerAsync();

@@ -25,7 +25,7 @@ namespace WPFPriviRel
         static bool Is_Connected = false;                    //是否正在连接标志，串口是否已经成功启动标志
         static bool Is_Completed = false;                    //是否成功的已经建立数据通讯
         static bool Is_Connect_Canceled = false;             //连接取消标志
-        public bool Is_Cannceled = false;                    //是否取消标志，用于返回数据
+        public bool Is_Cannceled = true;                     //是否取消标志，用于返回数据
         
 
         static double[] Data = new double[100];
@@ -43,7 +43,7 @@ namespace WPFPriviRel
         {
             InitializeComponent();
             Serial_Name = "";
-            Is_Cannceled = false;
+            Is_Cannceled = true;
             //初始化控件状态
             Com_List.SelectionMode = SelectionMode.Single;
             string[] portnames = SerialPort.GetPortNames();
