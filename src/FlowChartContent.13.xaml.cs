@@ -17,6 +17,9 @@ namespace WPFPriviRel
         /// </summary>
         private void NewFileImg_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
+            // Program 1's left button is selected first, so it is the one checked and
+            // highlighted when numbering restarts at 1 below.
+            Menu_Button1.IsChecked = true;
             // Blocks and their strokes are cleared separately because the canvas holds elements
             // and ink strokes in two different collections.
             WorkSpace.Children.Clear();

@@ -35,6 +35,9 @@ namespace WPFPriviRel
             // so the current workspace survives.
             if (op.FileName != "")
             {
+                // Program 1 is selected while the old tables still stand, so its switch stores
+                // the program being left there and not in the tables read from the file.
+                Menu_Button1.IsChecked = true;
                 //读取文件
                 PosData[] poses = shrFileIO.SHRFileLoader(op.FileName, out NameDict);
                 #region 初始化
@@ -46,7 +49,6 @@ namespace WPFPriviRel
                 Works = new SortedDictionary<int, UIElement[]>();
                 Works_Strokes = new SortedDictionary<int, Stroke[]>();
                 Start_AR = new SortedDictionary<int, ActionRectangle>();
-                Menu_Button1.IsChecked = true;
 
                 // These are layout coordinates on the canvas. Each new program starts its column
                 // again at (450, 100).

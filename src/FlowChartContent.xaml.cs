@@ -129,6 +129,14 @@ namespace WPFPriviRel
 
         private void Change_Selected_Button(int Number)
         {
+            // The program being left keeps the label's name, as a switch by name does, and the
+            // label and the name box show the new program's name, or its number until it has one.
+            if (!NameDict.ContainsKey(Last_Button_Num))
+            {
+                NameDict.Add(Last_Button_Num, NumberNow.Text);
+            }
+            NumberNow.Text = NameDict.ContainsKey(Number) ? NameDict[Number] : Number.ToString();
+            JumpToNumber.Text = NumberNow.Text;
             // Every button is reset first so that at most one is highlighted; adding a button
             // means adding it both here and in the switch.
             this.Button_0.Foreground = Brushes.Black;

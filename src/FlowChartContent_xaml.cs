@@ -31,6 +31,8 @@ namespace WPFPriviRel {
             UploadPositionWindow uploadwindow = new UploadPositionWindow(this.iStream, this.NameDict);
             uploadwindow.ShowDialog();
             if (uploadwindow.Is_Successed) {
+                // Program 1 is selected before the tables are replaced, as Open does.
+                this.Menu_Button1.IsChecked = true;
                 this.NameDict = new SortedDictionary<int, string>(uploadwindow.NameDict);
                 FlowChartContent.PosData[] positions = new FlowChartContent.PosData[uploadwindow.Up_Load_Datas.Length];
                 uploadwindow.Up_Load_Datas.CopyTo(positions, 0);
@@ -39,7 +41,6 @@ namespace WPFPriviRel {
                 this.Works = new SortedDictionary<int, UIElement[]>();
                 this.Works_Strokes = new SortedDictionary<int, Stroke[]>();
                 this.Start_AR = new SortedDictionary<int, ActionRectangle>();
-                this.Menu_Button1.IsChecked = true;
                 
                 #region 把上传进来的list分离成多个objectlist 然后存进works 利用number作为每个objectlist之间的区分标志
                 double Left = 450.0, Top = 100.0;
