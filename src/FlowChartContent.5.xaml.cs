@@ -38,6 +38,7 @@ namespace WPFPriviRel
         private void NewRect_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             ActionRectangle actionRectangle = sender as ActionRectangle;
+            this.Current_PosItem = actionRectangle;
             if (!actionRectangle.Is_Special_Item)
             {
                 if (actionRectangle._Is_Seted)

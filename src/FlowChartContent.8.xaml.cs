@@ -198,9 +198,9 @@ namespace WPFPriviRel
                     // the collection is empty.
                     Is_Multi_Chosed = false;
                     Is_Multi_Chosen = false;
-                    // Index 4 of the workspace context menu is disabled here. This relies on that
+                    // Index 6 (粘贴) of the workspace context menu is disabled here. This relies on that
                     // menu keeping its item order.
-                    MenuItem mi_tmp = this.WorkSpace.ContextMenu.Items[4] as MenuItem;
+                    MenuItem mi_tmp = this.WorkSpace.ContextMenu.Items[6] as MenuItem;
                     mi_tmp.IsEnabled = false;
                 }
             }
@@ -301,6 +301,11 @@ namespace WPFPriviRel
                     // checks this value before it accepts a drop.
                     ItemMoveType = 1;
                     LI_Tmp.Item_Content -= 1;
+                    // The block taken back leaves its PosesinLoop slot empty (written only below 100).
+                    if (LI_Tmp.Item_Content < 100)
+                    {
+                        LI_Tmp.PosesinLoop[LI_Tmp.Item_Content] = null;
+                    }
                     // Shrinks the container by one slot. Each slot is 64 units high.
                     LI_Tmp.ActionRectangleContainer.Height -= 64.0;
                 }
@@ -408,6 +413,11 @@ namespace WPFPriviRel
                 _startPoint = e.GetPosition(WorkSpace);
                 ItemMoveType = 1;
                 LI_Tmp.Item_Content -= 1;
+                // The later blocks moved up, so the last PosesinLoop slot is empty now.
+                if (LI_Tmp.Item_Content < 100)
+                {
+                    LI_Tmp.PosesinLoop[LI_Tmp.Item_Content] = null;
+                }
                 // When the container has no blocks left, it is marked as not set.
                 if (LI_Tmp.Item_Content == 0)
                 {
@@ -685,6 +695,11 @@ namespace WPFPriviRel
             }
             Current_LoopItem.ActionRectangleContainer.Children.Remove(Current_PosItem);
             Current_LoopItem.Item_Content--;
+            // The later blocks moved up, so the last PosesinLoop slot is empty now.
+            if (Current_LoopItem.Item_Content < 100)
+            {
+                Current_LoopItem.PosesinLoop[Current_LoopItem.Item_Content] = null;
+            }
             if (Current_LoopItem.Item_Content == 0)
             {
                 Current_LoopItem.Loop_Seted = false;

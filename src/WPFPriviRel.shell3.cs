@@ -497,7 +497,12 @@ namespace WPFPriviRel {
         }
 
         private void Menu_DownLoadPrimalPosition_Click(object sender, System.Windows.RoutedEventArgs e) {
-            if (SetDefaultImg.IsEnabled) this.SetDefaultImg_MouseLeftButtonDown(sender, null);
+            // As a click on SetDefaultImg: its handler shows the panel and the window's trigger on that
+            // click begins SettingOpen, which scales it back up after SettingClose.
+            if (DefaultGrid.Visibility == Visibility.Visible && SetDefaultImg.IsEnabled) {
+                this.SetDefaultImg_MouseLeftButtonDown(sender, null);
+                (this.FindResource("SettingOpen") as Storyboard).Begin(this);
+            }
         }
 
         private void SlimButton_Click(object sender, System.Windows.RoutedEventArgs e) {

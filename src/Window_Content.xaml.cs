@@ -308,7 +308,7 @@ namespace WPFPriviRel
                         if (AR_temp.Item_Connected)
                         {
                             Connector Connector_To = AR_temp._connect_to;
-                            if (Connector_To.ConnectionType == 3)//两者之间是顺序流的方式连接
+                            if (Connector_To.ConnectionType == 2)//两者之间是顺序流的方式连接
                             {
                                 LoopItemVerLabView connector_to = Connector_To.Child as LoopItemVerLabView;
                                 connector_to._connect_from = new Connector();
@@ -394,9 +394,9 @@ namespace WPFPriviRel
                     // ends empty.
                     Is_Multi_Chosed = false;
                     Is_Multi_Chosen = false;
-                    // Index 4 is a fixed position in WorkSpace's context menu, so reordering or
+                    // Index 6 (粘贴) is a fixed position in WorkSpace's context menu, so reordering or
                     // adding menu items changes which item gets disabled.
-                    MenuItem M_item = WorkSpace.ContextMenu.Items[4] as MenuItem;
+                    MenuItem M_item = WorkSpace.ContextMenu.Items[6] as MenuItem;
                     M_item.IsEnabled = false;
                 }
             }
