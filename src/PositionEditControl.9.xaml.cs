@@ -397,14 +397,20 @@ namespace WPFPriviRel
             ToggleButton[] locks = { Lock0, Lock1, Lock2, Lock3, Lock4, Lock5, Lock6, Lock7, Lock8, Lock9, Lock10, Lock11,
                 Lock12, Lock13, Lock14, Lock15, Lock16, Lock17, Lock18, Lock19, Lock20, Lock21, Lock22, Lock23 };
             for (int i = 0; i < locks.Length; i++)
+            {
                 locks[i].Name = "Lock" + i;
+                // The row's first child is its label: 关节1 to 关节24, as in PrimalPositionEditWindow.
+                ((TextBlock)((StackPanel)locks[i].Parent).Children[0]).Text = "关节" + (i + 1);
+                // Lock18 to Lock20 start checked, as FreeModeCancelClicked leaves them.
+                locks[i].IsChecked = i >= 18 && i <= 20;
+            }
 
             #endregion
 
             #region 速度面板控制
 
             SpeedPanel = new StackPanel { Orientation = Orientation.Horizontal };
-            Speed_TextBlock = new TextBlock();
+            Speed_TextBlock = new TextBlock { Text = "速度" };
             Speed_TextBlock.MouseLeftButtonDown += Speed_TextBlock_MouseLeftButtonDown;
             // Speed runs 1..100 and the delay 0..100, as MoveModel and the text boxes limit them.
             SpeedSlider = new ScrollBar { Orientation = Orientation.Horizontal, Minimum = 1, Maximum = 100 };
@@ -422,7 +428,7 @@ namespace WPFPriviRel
             #region 延时控制
 
             DelayPanel = new StackPanel { Orientation = Orientation.Horizontal };
-            Delay_TextBlock = new TextBlock();
+            Delay_TextBlock = new TextBlock { Text = "延时" };
             Delay_TextBlock.MouseLeftButtonDown += Delay_TextBlock_MouseLeftButtonDown;
             TimeSlider = new ScrollBar { Orientation = Orientation.Horizontal, Minimum = 0, Maximum = 100 };
             TimeSlider.ValueChanged += TimeChanged;
@@ -438,27 +444,30 @@ namespace WPFPriviRel
             #region 音乐控制
 
             MusicGrid = new Grid();
+            // The music options sit side by side in one row, each after its caption.
+            StackPanel musicRow = new StackPanel { Orientation = Orientation.Horizontal };
+            MusicGrid.Children.Add(musicRow);
             Music_Select_Text_Box_L = new TextBox();
             Music_Select_Text_Box_L.TextChanged += Custom_Text_Changed;
             Music_Select_Text_Box_H = new TextBox();
             Music_Select_Text_Box_H.TextChanged += Instruct_Text_Changed;
-            Stop_RadioButton = new RadioButton();
+            Stop_RadioButton = new RadioButton { Content = "停止" };
             Stop_RadioButton.Checked += Music_Stop_Checked;
-            Music_RadioButton_L = new RadioButton();
+            Music_RadioButton_L = new RadioButton { Content = "自定义" };
             Music_RadioButton_L.Checked += Music_L_Checked;
-            Continue_RadioButton = new RadioButton();
+            Continue_RadioButton = new RadioButton { Content = "继续" };
             Continue_RadioButton.Checked += Music_Continue_Checked;
-            Speed_TextBlock_Copy = new TextBlock();
-            Speed_TextBlock_Copy1 = new TextBlock();
-            Speed_TextBlock_Copy2 = new TextBlock();
-            MusicGrid.Children.Add(Music_Select_Text_Box_L);
-            MusicGrid.Children.Add(Music_Select_Text_Box_H);
-            MusicGrid.Children.Add(Stop_RadioButton);
-            MusicGrid.Children.Add(Music_RadioButton_L);
-            MusicGrid.Children.Add(Continue_RadioButton);
-            MusicGrid.Children.Add(Speed_TextBlock_Copy);
-            MusicGrid.Children.Add(Speed_TextBlock_Copy1);
-            MusicGrid.Children.Add(Speed_TextBlock_Copy2);
+            Speed_TextBlock_Copy = new TextBlock { Text = "音乐" };
+            Speed_TextBlock_Copy1 = new TextBlock { Text = "低位" };
+            Speed_TextBlock_Copy2 = new TextBlock { Text = "高位" };
+            musicRow.Children.Add(Speed_TextBlock_Copy);
+            musicRow.Children.Add(Stop_RadioButton);
+            musicRow.Children.Add(Continue_RadioButton);
+            musicRow.Children.Add(Music_RadioButton_L);
+            musicRow.Children.Add(Speed_TextBlock_Copy1);
+            musicRow.Children.Add(Music_Select_Text_Box_L);
+            musicRow.Children.Add(Speed_TextBlock_Copy2);
+            musicRow.Children.Add(Music_Select_Text_Box_H);
             controlPanel.Children.Add(MusicGrid);
 
             #endregion
@@ -477,7 +486,9 @@ namespace WPFPriviRel
             EditButtonsGrid.Children.Add(Default_Pos_Button);
             controlPanel.Children.Add(EditButtonsGrid);
 
-            FreeButtonsGrid = new Grid();
+            // The free-mode buttons start hidden, as FreeModeCancelClicked leaves them; only
+            // openFreeMode shows them.
+            FreeButtonsGrid = new Grid { Visibility = Visibility.Hidden };
             ConfirmButton = new Button { Content = "确认", HorizontalAlignment = HorizontalAlignment.Left };
             ConfirmButton.Click += ConfirmBtnClicked;
             ReadPositionButton = new Button { Content = "读取位置", HorizontalAlignment = HorizontalAlignment.Center };
@@ -552,13 +563,15 @@ namespace WPFPriviRel
             if (labelDown != null)
                 label.MouseLeftButtonDown += labelDown;
 
-            // The joint range 0..250, as MoveModel clamps it; the values go out as bytes.
-            slider = new ScrollBar { Orientation = Orientation.Horizontal, Minimum = 0, Maximum = 250 };
+            // The joint range 0..250, as MoveModel clamps it; the values go out as bytes. The width
+            // is the edit-mode 250 that FreeModeCancelClicked restores (openFreeMode makes it 200).
+            slider = new ScrollBar { Orientation = Orientation.Horizontal, Minimum = 0, Maximum = 250, Width = 250 };
             slider.ValueChanged += valueChanged;
 
             number = new TextBlock();
 
-            lockButton = new ToggleButton();
+            // Hidden outside free mode, as FreeModeCancelClicked leaves it; openFreeMode shows it.
+            lockButton = new ToggleButton { Visibility = Visibility.Hidden };
             // Every lock toggle uses the same handler, so that handler has to work out which joint
             // was clicked from the sender.
             lockButton.Click += LockChecked;

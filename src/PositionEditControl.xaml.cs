@@ -25,5 +25,9 @@ namespace WPFPriviRel
         /// Static, so every PositionEditControl instance shares this one HID stream to the robot.
         /// </summary>
         static HidStream iStream;
+        #region 线程测试
+
+        ExitEventHandler h = null;
+        #endregion
     }
 }

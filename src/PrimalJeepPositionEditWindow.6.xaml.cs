@@ -433,28 +433,43 @@ namespace WPFPriviRel
             Extra_Adaptor20.MouseLeftButtonDown += Extra_Adaptor20_MouseLeftButtonDown;
             Extra_Adaptor_Slider20.ValueChanged += Extra_Adaptor_Slider20_ValueChanged;
 
-            // These three adaptor rows subscribe only to slider changes. Their labels get no click
-            // handler.
             AddJointRow(panel, out Extra_Adaptor21, out Extra_Adaptor_Slider21, out Num_Label_Extra_Adaptor21);
+            Extra_Adaptor21.MouseLeftButtonDown += Extra_Adaptor21_MouseLeftButtonDown;
             Extra_Adaptor_Slider21.ValueChanged += Extra_Adaptor_Slider21_ValueChanged;
+            // The two tyre sliders are signed, -100..100, as MoveModel clamps them.
+            Extra_Adaptor_Slider20.Minimum = -100;
+            Extra_Adaptor_Slider20.Maximum = 100;
+            Extra_Adaptor_Slider21.Minimum = -100;
+            Extra_Adaptor_Slider21.Maximum = 100;
 
+            // These two adaptor rows subscribe only to slider changes. Their labels get no click
+            // handler.
             AddJointRow(panel, out Extra_Adaptor22, out Extra_Adaptor_Slider22, out Num_Label_Extra_Adaptor22);
             Extra_Adaptor_Slider22.ValueChanged += Extra_Adaptor_Slider22_ValueChanged;
 
             AddJointRow(panel, out Extra_Adaptor23, out Extra_Adaptor_Slider23, out Num_Label_Extra_Adaptor23);
             Extra_Adaptor_Slider23.ValueChanged += Extra_Adaptor_Slider23_ValueChanged;
 
+            // The labels read 关节1 to 关节24 in row order, as in PrimalPositionEditWindow.
+            TextBlock[] labels = { LeftThigh_TextBlock, LeftLeg_TextBlock, LeftAnkel_TextBlock, RightThigh_TextBlock,
+                RightLeg_TextBlock, RightAnkel_TextBlock, LeftShoulder_TextBlock, RightShoulder_TextBlock, LeftBottom_TextBlock,
+                LeftFoot_TextBlock, RightBottom_TextBlock, RightFoot_TextBlock, LeftUpperArm_TextBlock, LeftHand_TextBlock,
+                RightUpperArm_TextBlock, RightHand_TextBlock, Head_TextBlock, Extra_Adaptor17, Extra_Adaptor18,
+                Extra_Adaptor19, Extra_Adaptor20, Extra_Adaptor21, Extra_Adaptor22, Extra_Adaptor23 };
+            for (int i = 0; i < labels.Length; i++)
+                labels[i].Text = "关节" + (i + 1);
+
             // Cancel, Agree and Free each have their own Click handler. They are stacked below the
             // joint rows in the order they are added.
-            CancelButton = new Button();
+            CancelButton = new Button { Content = "取消" };
             CancelButton.Click += Cancel_Clicked;
             panel.Children.Add(CancelButton);
 
-            AgreeButton = new Button();
+            AgreeButton = new Button { Content = "确定" };
             AgreeButton.Click += Agreed_Clicked;
             panel.Children.Add(AgreeButton);
 
-            FreeButton = new Button();
+            FreeButton = new Button { Content = "手动模式" };
             FreeButton.Click += FreeButton_Click;
             panel.Children.Add(FreeButton);
 
@@ -476,9 +491,9 @@ namespace WPFPriviRel
         private void AddJointRow(Panel panel, out TextBlock name, out ScrollBar slider, out TextBlock number)
         {
             name = new TextBlock();
-            // Each slider holds one servo value, which the code sets from bytes and sends as a
-            // byte, so its range is 0 to 255.
-            slider = new ScrollBar { Orientation = Orientation.Horizontal, Minimum = 0, Maximum = 255 };
+            // Each slider holds one servo value, sent as a byte; joints range 0 to 250, as MoveModel
+            // and the other editors clamp them (the tyre rows are set to -100..100 after).
+            slider = new ScrollBar { Orientation = Orientation.Horizontal, Minimum = 0, Maximum = 250 };
             number = new TextBlock();
             panel.Children.Add(name);
             panel.Children.Add(slider);

@@ -390,6 +390,8 @@ namespace WPFPriviRel
 
         void PositionEditWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            // Closing by the title bar stops the workers as Cancel does.
+            Is_Conntinue = false;
         }
 
         private void ModelView_MouseWheel(object sender, MouseWheelEventArgs e)

@@ -645,6 +645,8 @@ namespace WPFPriviRel
 
         private void PositionEditWindow_Closing(object sender, CancelEventArgs e)
         {
+            // Closing by the title bar stops the workers as Cancel does.
+            Is_Conntinue = false;
         }
 
         /// <summary>
