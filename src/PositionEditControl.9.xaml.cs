@@ -401,8 +401,6 @@ namespace WPFPriviRel
                 locks[i].Name = "Lock" + i;
                 // The row's first child is its label: 关节1 to 关节24, as in PrimalPositionEditWindow.
                 ((TextBlock)((StackPanel)locks[i].Parent).Children[0]).Text = "关节" + (i + 1);
-                // Lock18 to Lock20 start checked, as FreeModeCancelClicked leaves them.
-                locks[i].IsChecked = i >= 18 && i <= 20;
             }
 
             #endregion
