@@ -337,7 +337,7 @@ namespace WPFPriviRel
             var panel = new StackPanel();
             LayoutRoot.Children.Add(panel);
 
-            var resetCameraButton = new Button();
+            var resetCameraButton = new Button { Content = "重置视角" };
             resetCameraButton.Click += ResetCamera_Click;
             panel.Children.Add(resetCameraButton);
 
@@ -485,19 +485,21 @@ namespace WPFPriviRel
         }
 
         /// <summary>
-        /// Adds a label, a slider and a value text to the panel in that order. In a StackPanel they
-        /// stack vertically, one below the other.
+        /// Adds a label, a slider and a value text, in that order, side by side in one horizontal
+        /// row, and adds that row to the panel, so each joint takes one line.
         /// </summary>
         private void AddJointRow(Panel panel, out TextBlock name, out ScrollBar slider, out TextBlock number)
         {
-            name = new TextBlock();
+            var row = new StackPanel { Orientation = Orientation.Horizontal };
+            name = new TextBlock { Width = 50 };
             // Each slider holds one servo value, sent as a byte; joints range 0 to 250, as MoveModel
             // and the other editors clamp them (the tyre rows are set to -100..100 after).
-            slider = new ScrollBar { Orientation = Orientation.Horizontal, Minimum = 0, Maximum = 250 };
+            slider = new ScrollBar { Orientation = Orientation.Horizontal, Minimum = 0, Maximum = 250, Width = 200 };
             number = new TextBlock();
-            panel.Children.Add(name);
-            panel.Children.Add(slider);
-            panel.Children.Add(number);
+            row.Children.Add(name);
+            row.Children.Add(slider);
+            row.Children.Add(number);
+            panel.Children.Add(row);
         }
     }
 }
