@@ -226,9 +226,15 @@ namespace WPFPriviRel
                     }
                     else
                     {
-                        // This assumes an item is selected. With no selection, item is null and
-                        // reading Tag throws.
+                        // With no selection the download is not started and the choice view
+                        // returns.
                         ComboBoxItem item = Combo_Button.SelectedItem as ComboBoxItem;
+                        if (item == null)
+                        {
+                            Connect_Grid.Visibility = Visibility.Visible;
+                            Connect_Progress_Grid.Visibility = Visibility.Hidden;
+                            return;
+                        }
                         int chosenIndex = int.Parse(item.Tag.ToString());
                         MakeUSBData(Output_Workspace_Data, out TotalCount, chosenIndex);
                     }
@@ -248,6 +254,11 @@ namespace WPFPriviRel
         /// </summary>
         void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                Connect_Label.Text = e.Error.Message;
+                return;
+            }
             backgroundWorker2.RunWorkerAsync();
         }
 
