@@ -1480,16 +1480,16 @@ namespace WPFPriviRel
                                             LinePointColle.Add(Cursor2_Start);
                                             LinePointColle.Add(Cursor2_End);
                                         }
-                                        Movetarget._connect_from.ConnectorStroke = new Stroke(LinePointColle);
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
-                                        WorkSpace.Strokes.Add(Movetarget._connect_from.ConnectorStroke);
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(LinePointColle);
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
                                         // Stored in Last_Down_Stroke, apart from the incoming
                                         // arrow's Last_Up_Stroke, so each redraw removes only its
                                         // own previous stroke.
-                                        Last_Down_Stroke = Movetarget._connect_from.ConnectorStroke;
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
                                     else
                                     {
@@ -1562,13 +1562,13 @@ namespace WPFPriviRel
                                             LinePointColle.Add(Cursor2_End);
 
                                         }
-                                        Movetarget._connect_from.ConnectorStroke = new Stroke(LinePointColle);
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
-                                        WorkSpace.Strokes.Add(Movetarget._connect_from.ConnectorStroke);
-                                        Last_Down_Stroke = Movetarget._connect_from.ConnectorStroke;
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(LinePointColle);
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
                                 }
                                 else
@@ -1652,13 +1652,13 @@ namespace WPFPriviRel
                                             LinePointColle.Add(Cursor2_Start);
                                             LinePointColle.Add(Cursor2_End);
                                         }
-                                        Movetarget._connect_from.ConnectorStroke = new Stroke(LinePointColle);
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
-                                        WorkSpace.Strokes.Add(Movetarget._connect_from.ConnectorStroke);
-                                        Last_Down_Stroke = Movetarget._connect_from.ConnectorStroke;
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(LinePointColle);
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
                                     else
                                     {
@@ -1728,13 +1728,13 @@ namespace WPFPriviRel
                                             LinePointColle.Add(Cursor2_Start);
                                             LinePointColle.Add(Cursor2_End);
                                         }
-                                        Movetarget._connect_from.ConnectorStroke = new Stroke(LinePointColle);
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
-                                        WorkSpace.Strokes.Add(Movetarget._connect_from.ConnectorStroke);
-                                        Last_Down_Stroke = Movetarget._connect_from.ConnectorStroke;
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(LinePointColle);
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
                                 }
                             }
@@ -1829,13 +1829,13 @@ namespace WPFPriviRel
                                             LinePointColle.Add(Cursor2_Start);
                                             LinePointColle.Add(Cursor2_End);
                                         }
-                                        Movetarget._connect_from.ConnectorStroke = new Stroke(LinePointColle);
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
-                                        WorkSpace.Strokes.Add(Movetarget._connect_from.ConnectorStroke);
-                                        Last_Down_Stroke = Movetarget._connect_from.ConnectorStroke;
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(LinePointColle);
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
                                     else
                                     {
@@ -1911,13 +1911,13 @@ namespace WPFPriviRel
                                             LinePointColle.Add(Cursor2_End);
 
                                         }
-                                        Movetarget._connect_from.ConnectorStroke = new Stroke(LinePointColle);
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
-                                        WorkSpace.Strokes.Add(Movetarget._connect_from.ConnectorStroke);
-                                        Last_Down_Stroke = Movetarget._connect_from.ConnectorStroke;
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(LinePointColle);
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
                                 }
                                 else
@@ -1998,13 +1998,13 @@ namespace WPFPriviRel
                                             LinePointColle.Add(Cursor2_Start);
                                             LinePointColle.Add(Cursor2_End);
                                         }
-                                        Movetarget._connect_from.ConnectorStroke = new Stroke(LinePointColle);
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
-                                        WorkSpace.Strokes.Add(Movetarget._connect_from.ConnectorStroke);
-                                        Last_Down_Stroke = Movetarget._connect_from.ConnectorStroke;
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(LinePointColle);
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
                                     else
                                     {
@@ -2075,13 +2075,13 @@ namespace WPFPriviRel
                                             LinePointColle.Add(Cursor2_Start);
                                             LinePointColle.Add(Cursor2_End);
                                         }
-                                        Movetarget._connect_from.ConnectorStroke = new Stroke(LinePointColle);
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
-                                        WorkSpace.Strokes.Add(Movetarget._connect_from.ConnectorStroke);
-                                        Last_Down_Stroke = Movetarget._connect_from.ConnectorStroke;
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(LinePointColle);
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
                                 }
                             }
@@ -2889,13 +2889,13 @@ namespace WPFPriviRel
                                             LinePointColle.Add(Cursor2_Start);
                                             LinePointColle.Add(Cursor2_End);
                                         }
-                                        Movetarget._connect_from.ConnectorStroke = new Stroke(LinePointColle);
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
-                                        WorkSpace.Strokes.Add(Movetarget._connect_from.ConnectorStroke);
-                                        Last_Down_Stroke = Movetarget._connect_from.ConnectorStroke;
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(LinePointColle);
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
                                     else
                                     {
@@ -2967,13 +2967,13 @@ namespace WPFPriviRel
                                             LinePointColle.Add(Cursor2_End);
 
                                         }
-                                        Movetarget._connect_from.ConnectorStroke = new Stroke(LinePointColle);
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
-                                        WorkSpace.Strokes.Add(Movetarget._connect_from.ConnectorStroke);
-                                        Last_Down_Stroke = Movetarget._connect_from.ConnectorStroke;
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(LinePointColle);
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
                                 }
                                 else
@@ -3049,13 +3049,13 @@ namespace WPFPriviRel
                                             LinePointColle.Add(Cursor2_Start);
                                             LinePointColle.Add(Cursor2_End);
                                         }
-                                        Movetarget._connect_from.ConnectorStroke = new Stroke(LinePointColle);
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
-                                        WorkSpace.Strokes.Add(Movetarget._connect_from.ConnectorStroke);
-                                        Last_Down_Stroke = Movetarget._connect_from.ConnectorStroke;
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(LinePointColle);
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
                                     else
                                     {
@@ -3125,13 +3125,13 @@ namespace WPFPriviRel
                                             LinePointColle.Add(Cursor2_Start);
                                             LinePointColle.Add(Cursor2_End);
                                         }
-                                        Movetarget._connect_from.ConnectorStroke = new Stroke(LinePointColle);
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
-                                        WorkSpace.Strokes.Add(Movetarget._connect_from.ConnectorStroke);
-                                        Last_Down_Stroke = Movetarget._connect_from.ConnectorStroke;
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(LinePointColle);
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
                                 }
                             }
@@ -3215,13 +3215,13 @@ namespace WPFPriviRel
                                             LinePointColle.Add(Cursor2_Start);
                                             LinePointColle.Add(Cursor2_End);
                                         }
-                                        Movetarget._connect_from.ConnectorStroke = new Stroke(LinePointColle);
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
-                                        WorkSpace.Strokes.Add(Movetarget._connect_from.ConnectorStroke);
-                                        Last_Down_Stroke = Movetarget._connect_from.ConnectorStroke;
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(LinePointColle);
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
                                     else
                                     {
@@ -3291,13 +3291,13 @@ namespace WPFPriviRel
                                             LinePointColle.Add(Cursor2_End);
 
                                         }
-                                        Movetarget._connect_from.ConnectorStroke = new Stroke(LinePointColle);
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
-                                        WorkSpace.Strokes.Add(Movetarget._connect_from.ConnectorStroke);
-                                        Last_Down_Stroke = Movetarget._connect_from.ConnectorStroke;
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(LinePointColle);
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
                                 }
                                 else
@@ -3371,13 +3371,13 @@ namespace WPFPriviRel
                                             LinePointColle.Add(Cursor2_Start);
                                             LinePointColle.Add(Cursor2_End);
                                         }
-                                        Movetarget._connect_from.ConnectorStroke = new Stroke(LinePointColle);
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
-                                        WorkSpace.Strokes.Add(Movetarget._connect_from.ConnectorStroke);
-                                        Last_Down_Stroke = Movetarget._connect_from.ConnectorStroke;
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(LinePointColle);
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
                                     else
                                     {
@@ -3447,13 +3447,13 @@ namespace WPFPriviRel
                                             LinePointColle.Add(Cursor2_Start);
                                             LinePointColle.Add(Cursor2_End);
                                         }
-                                        Movetarget._connect_from.ConnectorStroke = new Stroke(LinePointColle);
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
-                                        Movetarget._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
-                                        WorkSpace.Strokes.Add(Movetarget._connect_from.ConnectorStroke);
-                                        Last_Down_Stroke = Movetarget._connect_from.ConnectorStroke;
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(LinePointColle);
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
                                 }
                             }
