@@ -401,10 +401,10 @@ namespace WPFPriviRel
 
                                     FlagLoopEnd = true;
                                 }
-                                // FlagLoop is set in both branches, including for a loop that has
-                                // just been closed. The record after a single-step loop is
-                                // therefore read as if a loop were still open.
-                                FlagLoop = true;
+                                // FlagLoop stays set only while the loop is still open. The record
+                                // after a single-step loop is therefore read as a top-level
+                                // record.
+                                FlagLoop = !poses[i].Is_Loop_End;
                             }
                             else
                             {
