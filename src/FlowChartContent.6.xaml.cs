@@ -164,6 +164,8 @@ namespace WPFPriviRel
                     {
                         offSetY = 0 - Multi_Choose_Point1.Y;
                     }
+                    Multi_Choose_Point1 = new Point(Multi_Choose_Point1.X + offSetX, Multi_Choose_Point1.Y + offSetY);
+                    Multi_Choose_Point2 = new Point(Multi_Choose_Point2.X + offSetX, Multi_Choose_Point2.Y + offSetY);
                     // All blocks must be moved before any arrow is rebuilt, because the arrow code
                     // reads the new positions back through InkCanvas.GetLeft and GetTop.
                     for (int i = 0; i < Multi_Chose_Collection.Count; i++)
