@@ -324,11 +324,10 @@ namespace WPFPriviRel {
                                     // 3800 wrap until the next element is placed.
                                     Top = Top + 146; has_been_Connected = true;
                                 }
-                                // Set even for a one-action loop whose end was already handled. A
-                                // following record then falls into the in-loop branch, and if it
-                                // is not a loop end it is read as another block of the loop that
-                                // was just closed.
-                                is_looping = true;
+                                // Stays set only while the loop is still open. A one-action loop
+                                // whose end was already handled leaves following records outside
+                                // the loop.
+                                is_looping = !positions[i].Is_Loop_End;
                             }
                             else {
                                 //singleblock
