@@ -389,6 +389,8 @@ namespace WPFPriviRel
 
                 if ((iStream != null) && (Is_Free_Mode))    //USB通讯端口开着并且处于自由动作模式
                 {
+                    try
+                    {
                     switch (FreeCmd)
                     {
                         // This is a one-shot command. Going back to -1 stops it from being resent
@@ -474,6 +476,12 @@ namespace WPFPriviRel
                                 }
                             }
                             break;
+                    }
+                    }
+                    catch (System.Exception)
+                    {
+                        // FreeCmd is left as it was, so the command is tried again on the next
+                        // pass.
                     }
                 }
             }
