@@ -507,7 +507,12 @@ namespace WPFPriviRel
             // "0", is stable on the next pass.
             if (SpeedTextBox.Text != string.Empty)
             {
-                int value = int.Parse(SpeedTextBox.Text);
+                int value;
+                if (!int.TryParse(SpeedTextBox.Text, out value))
+                {
+                    value = 0;
+                    SpeedTextBox.Text = "0";
+                }
                 // Speed is capped at 100. The filter allows digits only, so no negative value
                 // arrives here.
                 if (value > 100)
@@ -567,7 +572,12 @@ namespace WPFPriviRel
             // This follows the same rules as the speed box: cap at 100, and empty becomes "0".
             if (TimeTextBox.Text != string.Empty)
             {
-                int value = int.Parse(TimeTextBox.Text);
+                int value;
+                if (!int.TryParse(TimeTextBox.Text, out value))
+                {
+                    value = 0;
+                    TimeTextBox.Text = "0";
+                }
                 if (value > 100)
                 {
                     value = 100;
