@@ -349,9 +349,10 @@ namespace WPFPriviRel
             {
                 Downloaded_Primal_Positions[i] = OutputData[i + 2];
             }
-            // The window is disabled until the send finishes; backgroundworker1 completing starts
-            // backgroundworker2, whose completion closes the window. Calling RunWorkerAsync again
-            // while the worker is busy throws, and the disabled window keeps that from happening.
+            // The window is disabled until the send finishes; backgroundworker1 completing without
+            // an error starts backgroundworker2, whose completion closes the window. Calling
+            // RunWorkerAsync again while the worker is busy throws, and the disabled window keeps
+            // that from happening.
             backgroundworker1.RunWorkerAsync();
             TitleText.Text = "下载中，请稍候";
             IsEnabled = false;
@@ -427,6 +428,12 @@ namespace WPFPriviRel
         {
             // Second stage of the send chain; Close is only reached through
             // backgroundworker2_RunWorkerCompleted.
+            if (e.Error != null)
+            {
+                IsEnabled = true;
+                MessageBox.Show(e.Error.Message);
+                return;
+            }
             backgroundworker2.RunWorkerAsync();
         }
 
