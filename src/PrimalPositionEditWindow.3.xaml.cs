@@ -694,6 +694,12 @@ namespace WPFPriviRel
         {
             // The close happens only through this chain: worker 1 writes, worker 2 waits, and its
             // completion calls Close. Closing here directly would skip that second wait.
+            if (e.Error != null)
+            {
+                IsEnabled = true;
+                MessageBox.Show(e.Error.Message);
+                return;
+            }
             backgroundworker2.RunWorkerAsync();
         }
 
