@@ -183,7 +183,7 @@ namespace WPFPriviRel
                         {
                             iStream.Read(get_data, 0, 64);
                             //判断是否读取结束
-                            for (int i = 1; i < 64; i++)
+                            for (int i = 1; i < 59; i++)
                             {
                                 // Unlike the name scan, this loop keeps looking through the whole
                                 // read after a match. Any read that contains the end sequence
@@ -258,7 +258,7 @@ namespace WPFPriviRel
                             {
                                 iStream.Read(get_data, 0, 64);
                                 //判断是否读取结束
-                                for (int i = 1; i < 64; i++)
+                                for (int i = 1; i < 59; i++)
                                 {
                                     if (get_data[i] == 0xff && get_data[i - 1] == 0xff)
                                     {
