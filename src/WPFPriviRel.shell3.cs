@@ -391,12 +391,13 @@ namespace WPFPriviRel {
                             if (loop_item.Loop_Seted) {
                                 int loop_number_inloop = 0;//动作的数量
 
-                                // Only set, non-null poses are counted, while the indices used
-                                // below still point straight into PosesinLoop. If there are gaps,
-                                // the index count and the set count can disagree.
+                                // Only set, non-null poses are counted, and the indices used
+                                // below point into set_poses, which holds just those poses in order.
+                                Collection<ActionRectangle> set_poses = new Collection<ActionRectangle>();
                                 foreach (ActionRectangle am in loop_item.PosesinLoop) {
                                     if (am != null) {
                                         if (am._Is_Seted) {
+                                            set_poses.Add(am);
                                             ++loop_number_inloop;
                                         }
                                     }
@@ -414,7 +415,7 @@ namespace WPFPriviRel {
                                 int loop_time = loop_item.Loop_Number;//循环次数
 
                                 if (loop_item.PosesinLoop.Length > 1) {
-                                    ActionRectangle posInAction = loop_item.PosesinLoop[0];
+                                    ActionRectangle posInAction = set_poses[0];
 
                                     PosData actionData = new PosData();
                                     actionData.number = position_number;
@@ -435,7 +436,7 @@ namespace WPFPriviRel {
                                     }
                                 }
                                 for (int i1 = 1; i1 < loop_number_inloop - 1; ++i1) {
-                                    ActionRectangle posInAction = loop_item.PosesinLoop[i1];
+                                    ActionRectangle posInAction = set_poses[i1];
 
                                     PosData actionData = new PosData();
                                     actionData.number = position_number;
@@ -456,7 +457,7 @@ namespace WPFPriviRel {
 
                                 }
 
-                                ActionRectangle end_posInAction = loop_item.PosesinLoop[loop_number_inloop - 1];
+                                ActionRectangle end_posInAction = set_poses[loop_number_inloop - 1];
 
                                 PosData end_actionData = new PosData();
                                 end_actionData.Is_Loop_End = true;
@@ -477,6 +478,14 @@ namespace WPFPriviRel {
                                 }
 
 
+                                if (loop_item._connect_to.Child == null) {
+                                    in_loop = false;
+                                }
+                                else {
+                                    current_connector = loop_item._connect_to;
+                                }
+                            }
+                            else {
                                 if (loop_item._connect_to.Child == null) {
                                     in_loop = false;
                                 }
