@@ -103,7 +103,17 @@ namespace WPFPriviRel
                 // silent; a TimeoutException from ReadByte sets Is_Completed false.
                 _serialPort.ReadTimeout = 24000;
                 _serialPort.WriteTimeout = 12000;
-                _serialPort.Open();
+                try
+                {
+                    _serialPort.Open();
+                }
+                catch (Exception ex) when (ex is UnauthorizedAccessException || ex is IOException || ex is InvalidOperationException || ex is ArgumentException)
+                {
+                    Connect_Label.Text = "请从端口列表中选择一个链接";
+                    Connect_Progress_Grid.Visibility = Visibility.Hidden;
+                    Connect_Grid.Visibility = Visibility.Visible;
+                    return;
+                }
                 _serialPort.DiscardInBuffer();
                 _continue = true;
 
@@ -230,7 +240,8 @@ namespace WPFPriviRel
                     {
                         if (PosData[i] != 253 && PosData[i] != 253)
                         {
-                            CurrentPositions[count2] = PosData[i];
+                            if (count2 < CurrentPositions.Length)
+                                CurrentPositions[count2] = PosData[i];
                             count2++;
                         }
                         else
