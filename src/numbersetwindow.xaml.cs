@@ -18,8 +18,7 @@ namespace WPFPriviRel
         /// </summary>
         static SerialPort Port;
         /// <summary>
-        /// Never reset to false before a send, so a success from an earlier run stays true after a
-        /// later run with no reply.
+        /// Set from the reply of each run, so an earlier success does not carry over.
         /// </summary>
         static bool Is_Complete = false;
         static int Number_of_Machine = -1;
@@ -86,10 +85,7 @@ namespace WPFPriviRel
             try
             {
                 int receivedata = Port.ReadByte();
-                if (receivedata == 0xfb)
-                {
-                    Is_Complete = true;
-                }
+                Is_Complete = (receivedata == 0xfb);
             }
             catch (TimeoutException)
             {
