@@ -568,6 +568,8 @@ namespace WPFPriviRel
                 System.Threading.Thread.Sleep(100);
                 if ((iStream != null) && Is_Free_Mode)
                 {
+                    try
+                    {
                     switch (FreeCmd)
                     {
                         case 1://发送进入命令
@@ -644,6 +646,13 @@ namespace WPFPriviRel
                             break;
                         default:
                             break;
+                    }
+                    }
+                    catch (Exception)
+                    {
+                        FreeCmd = -1;
+                        Is_Free_Mode = false;
+                        FreeModeWorker.ReportProgress(4);
                     }
                 }
             }
