@@ -713,6 +713,7 @@ namespace WPFPriviRel {
         // FreeCmd works as a small state machine. -1 means idle, 1 means enter, 2 means request
         // the pose, 4 means wait for the reply, and 3 means exit. Commands 1 and 2 come from the
         // button, and 3 comes from the UI thread after the sliders are updated.
+        try {
         switch ( this.FreeCmd ) {
           case 1:
             //进入手动模式
@@ -765,6 +766,12 @@ namespace WPFPriviRel {
               this.FreeCmd = -1;
             }
             break;
+        }
+        } catch ( Exception ) {
+          // A failed write ends manual mode and gives the buttons back, as progress 4 does.
+          this.FreeCmd = -1;
+          Is_Free_Mode = false;
+          this.FreeModeWorker.ReportProgress ( 4 );
         }
       }
     }
