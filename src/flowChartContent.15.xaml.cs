@@ -837,15 +837,16 @@ namespace WPFPriviRel
                             if (thisLoopItem.Loop_Seted)
                             {
                                 int content = 0; //loop中动作数量
-                                // content counts the non-null loop items that are set. It is also
-                                // used below as an index, so unset items placed ahead of set ones
-                                // shift which item becomes the loop end.
+                                // content counts the non-null loop items that are set, and the
+                                // indices below point into setActions, which holds just those.
+                                Collection<ActionRectangle> setActions = new Collection<ActionRectangle>();
                                 foreach (ActionRectangle a in thisLoopItem.PosesinLoop)
                                 {
                                     if (a != null)
                                     {
                                         if (a._Is_Seted)
                                         {
+                                            setActions.Add(a);
                                             content++;
                                         }
                                     }
@@ -866,7 +867,7 @@ namespace WPFPriviRel
                                     int loop = thisLoopItem.Loop_Number;
                                     if (thisLoopItem.PosesinLoop.Length > 1)
                                     {
-                                        ActionRectangle hAction = thisLoopItem.PosesinLoop[0];
+                                        ActionRectangle hAction = setActions[0];
                                         PosData posData = new PosData();
                                         posData.number = number;
                                         posData.Speed = hAction.Item_Speed;
@@ -888,7 +889,7 @@ namespace WPFPriviRel
 
                                     for (int j = 1; j < content - 1; j++)
                                     {
-                                        ActionRectangle mAction = thisLoopItem.PosesinLoop[j];
+                                        ActionRectangle mAction = setActions[j];
                                         PosData posData = new PosData();
                                         posData.number = number;
                                         posData.Speed = mAction.Item_Speed;
@@ -907,7 +908,7 @@ namespace WPFPriviRel
                                         }
                                     }
 
-                                    ActionRectangle endAction = thisLoopItem.PosesinLoop[content - 1];
+                                    ActionRectangle endAction = setActions[content - 1];
                                     PosData endposData = new PosData();
                                     endposData.Is_Loop_End = true;
                                     endposData.number = number;
