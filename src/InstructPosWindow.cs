@@ -454,9 +454,11 @@ namespace WPFPriviRel
         {
             if (DelayTextbox.Text != string.Empty)
             {
-                // Pasted non-digits would make int.Parse throw, because only keystrokes are
-                // filtered.
-                this.Delay = int.Parse(DelayTextbox.Text);
+                // Only keystrokes are filtered, so pasted text that is not a number becomes 0.
+                if (!int.TryParse(DelayTextbox.Text, out this.Delay))
+                {
+                    this.DelayTextbox.Text = "0";
+                }
                 if (this.Delay > 100)
                 {
                     this.Delay = 100;

@@ -88,7 +88,8 @@ namespace WPFPriviRel
         {
             if(this.LoopTextBox.Text != "")
             {
-                int LoopNum = int.Parse(this.LoopTextBox.Text);
+                // Pasted text that is not a number reads as 0, and so becomes 2.
+                int.TryParse(this.LoopTextBox.Text, out int LoopNum);
                 if (LoopNum < 2)
                 {
                     this.LoopTextBox.Text = "2";
