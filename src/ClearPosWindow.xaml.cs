@@ -134,6 +134,11 @@ namespace WPFPriviRel
 
         private void backgroundworker_Down_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                this.Connect_Label.Text = e.Error.Message;
+                return;
+            }
             this.backgroundworker_Read.RunWorkerAsync();
         }
 

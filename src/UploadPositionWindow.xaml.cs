@@ -138,7 +138,7 @@ namespace WPFPriviRel
 
         private void Upload_Worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (Is_Erro)
+            if (Is_Erro || e.Error != null)
             {
                 Close();
             }
