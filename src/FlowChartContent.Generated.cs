@@ -1,7 +1,7 @@
 namespace WPFPriviRel {
     /// <summary>
     /// What the markup compiler would generate for FlowChartContent.xaml and no other file holds:
-    /// the named elements that Connect (FlowChartContent.2.cs) sets, and InitializeComponent.
+    /// the named elements that Connect (FlowChartContent.Connect.cs) sets, and InitializeComponent.
     /// </summary>
     public partial class FlowChartContent {
 

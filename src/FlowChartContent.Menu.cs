@@ -24,8 +24,8 @@ namespace WPFPriviRel
 
         #region 画布右键菜单
         // The workspace menu's entries put the new element where the pointer is, 48 left and 27
-        // up of it as a dragged block sits (FlowChartContent.6), and insert blocks at index 0 and
-        // loops at the end as the toolbar's AddPosImg and AddLoopImg do.
+        // up of it as a dragged block sits (WorkSpace_PreviewMouseMove_Handler), and insert
+        // blocks at index 0 and loops at the end as the toolbar's AddPosImg and AddLoopImg do.
         private void Menu_AddMotion_Click(object sender, RoutedEventArgs e)
         {
             ActionRectangle NewRect = Create_Rect();
