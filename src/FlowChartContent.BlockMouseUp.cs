@@ -523,7 +523,7 @@ namespace WPFPriviRel
                     // source.
                     cnt.Parent = ConnectTarget;
                     cnt.Child = sender;
-                    cnt.ConnectionType = 1;
+                    cnt.ConnectionType = ConnectorType.AB;
                     target._connect_to = cnt;
                     source._connect_from = cnt;
 
@@ -909,7 +909,7 @@ namespace WPFPriviRel
                     cnt.Child = sender;
                     // Type 4 marks a link from a loop view. Unlike type 1, no Start_AR entry is
                     // written on this path.
-                    cnt.ConnectionType = 4;
+                    cnt.ConnectionType = ConnectorType.EndNormal_AB;
                     target._connect_to = cnt;
                     source._connect_from = cnt;
                 }

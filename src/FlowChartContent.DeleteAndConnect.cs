@@ -25,14 +25,14 @@ namespace WPFPriviRel
 					// _connect_from is owned by the upstream block, so that block's outgoing link
 					// is reset to a fresh empty Connector and its stroke is erased.
 					Connector nextto = Current_PosItem._connect_from;
-					if (nextto.ConnectionType == 4)
+					if (nextto.ConnectionType == ConnectorType.EndNormal_AB)
 					{
 						LoopItemVerLabView looplab = nextto.Parent as LoopItemVerLabView;
 						looplab._connect_to = new Connector();
 						looplab.Item_Connected = false;
 
 					}
-					if (nextto.ConnectionType == 1)
+					if (nextto.ConnectionType == ConnectorType.AB)
 					{
 						ActionRectangle ar = nextto.Parent as ActionRectangle;
 						ar._connect_to = new Connector();
@@ -51,19 +51,19 @@ namespace WPFPriviRel
 					// _connect_to is owned by the downstream block; its incoming link is reset so
 					// it no longer refers to the deleted block.
 					Connector nextfrom = Current_PosItem._connect_to;
-					if (nextfrom.ConnectionType == 3)
+					if (nextfrom.ConnectionType == ConnectorType.OnlyEnd_Loop)
 					{
 						LoopItemVerLabView looplab = nextfrom.Child as LoopItemVerLabView;
 						looplab._connect_from = new Connector();
 						looplab.Item_Be_Connected = false;
 					}
-					else if (nextfrom.ConnectionType == 1)
+					else if (nextfrom.ConnectionType == ConnectorType.AB)
 					{
 						ActionRectangle ar = nextfrom.Child as ActionRectangle;
 						ar._connect_from = new Connector();
 						ar.Item_be_Connected = false;
 					}
-					if (nextfrom.ConnectionType == 2)
+					if (nextfrom.ConnectionType == ConnectorType.OnlyEnd_Normal)
 					{
 						LoopItemVerLabView looplab = nextfrom.Child as LoopItemVerLabView;
 						looplab._connect_from = new Connector();
@@ -108,14 +108,14 @@ namespace WPFPriviRel
 						if (thisrect.Item_be_Connected == true)
 						{
 							Connector nextto = thisrect._connect_from;
-							if (nextto.ConnectionType == 4)
+							if (nextto.ConnectionType == ConnectorType.EndNormal_AB)
 							{
 								LoopItemVerLabView looplab = nextto.Parent as LoopItemVerLabView;
 								looplab._connect_to = new Connector();
 								looplab.Item_Connected = false;
 
 							}
-							if (nextto.ConnectionType == 1)
+							if (nextto.ConnectionType == ConnectorType.AB)
 							{
 								ActionRectangle ar = nextto.Parent as ActionRectangle;
 								ar._connect_to = new Connector();
@@ -130,13 +130,13 @@ namespace WPFPriviRel
 						if (thisrect.Item_Connected == true)
 						{
 							Connector nextfrom = thisrect._connect_to;
-							if (nextfrom.ConnectionType == 2)
+							if (nextfrom.ConnectionType == ConnectorType.OnlyEnd_Normal)
 							{
 								LoopItemVerLabView looplab = nextfrom.Child as LoopItemVerLabView;
 								looplab._connect_from = new Connector();
 								looplab.Item_Be_Connected = false;
 							}
-							if (nextfrom.ConnectionType == 1)
+							if (nextfrom.ConnectionType == ConnectorType.AB)
 							{
 								ActionRectangle ar = nextfrom.Child as ActionRectangle;
 								ar._connect_from = new Connector();
@@ -171,14 +171,14 @@ namespace WPFPriviRel
 						{
 
 							Connector nextto = thisloop._connect_from;
-							if (nextto.ConnectionType == 3)
+							if (nextto.ConnectionType == ConnectorType.OnlyEnd_Loop)
 							{
 								LoopItemVerLabView looplab = nextto.Parent as LoopItemVerLabView;
 								looplab._connect_to = new Connector();
 								looplab.Item_Connected = false;
 
 							}
-							if (nextto.ConnectionType == 2)
+							if (nextto.ConnectionType == ConnectorType.OnlyEnd_Normal)
 							{
 								ActionRectangle ar = nextto.Parent as ActionRectangle;
 								ar._connect_to = new Connector();
@@ -194,13 +194,13 @@ namespace WPFPriviRel
 						{
 
 							Connector nextfrom = thisloop._connect_to;
-							if (nextfrom.ConnectionType == 3)
+							if (nextfrom.ConnectionType == ConnectorType.OnlyEnd_Loop)
 							{
 								LoopItemVerLabView looplab = nextfrom.Child as LoopItemVerLabView;
 								looplab._connect_from = new Connector();
 								looplab.Item_Be_Connected = false;
 							}
-							if (nextfrom.ConnectionType == 4)
+							if (nextfrom.ConnectionType == ConnectorType.EndNormal_AB)
 							{
 								ActionRectangle ar = nextfrom.Child as ActionRectangle;
 								ar._connect_from = new Connector();

@@ -227,13 +227,13 @@ namespace WPFPriviRel
                     // LoopItemVerLabView or to ActionRectangle. A type number that matches neither
                     // branch leaves the neighbour's link untouched, and only the stroke is
                     // removed.
-                    if (Connector_From.ConnectionType == 3)//两者之间是顺序流的方式连接
+                    if (Connector_From.ConnectionType == ConnectorType.OnlyEnd_Loop)//两者之间是顺序流的方式连接
                     {
                         LoopItemVerLabView connector_from = Connector_From.Parent as LoopItemVerLabView;
                         connector_from._connect_to = new Connector();
                         connector_from.Item_Connected = false;
                     }
-                    if (Connector_From.ConnectionType == 2)//两者之间是循环流的方式连接
+                    if (Connector_From.ConnectionType == ConnectorType.OnlyEnd_Normal)//两者之间是循环流的方式连接
                     {
                         ActionRectangle connector_from = Connector_From.Parent as ActionRectangle;
                         connector_from._connect_to = new Connector();
@@ -251,13 +251,13 @@ namespace WPFPriviRel
                 if (Current_LoopItem.Item_Connected)//如果连接着
                 {
                     Connector Connector_To = Current_LoopItem._connect_to;
-                    if (Connector_To.ConnectionType == 3)//两者之间是顺序流的方式连接
+                    if (Connector_To.ConnectionType == ConnectorType.OnlyEnd_Loop)//两者之间是顺序流的方式连接
                     {
                         LoopItemVerLabView connector_to = Connector_To.Child as LoopItemVerLabView;
                         connector_to._connect_from = new Connector();
                         connector_to.Item_Be_Connected = false;
                     }
-                    if (Connector_To.ConnectionType == 4)//两者之间是循环流的方式连接
+                    if (Connector_To.ConnectionType == ConnectorType.EndNormal_AB)//两者之间是循环流的方式连接
                     {
                         ActionRectangle connector_to = Connector_To.Child as ActionRectangle;
                         connector_to._connect_from = new Connector();
@@ -286,13 +286,13 @@ namespace WPFPriviRel
                         if (AR_temp.Item_be_Connected)//如果和其他元素连接
                         {
                             Connector Connector_From = AR_temp._connect_from;
-                            if (Connector_From.ConnectionType == 4)//两者之间是顺序流的方式连接
+                            if (Connector_From.ConnectionType == ConnectorType.EndNormal_AB)//两者之间是顺序流的方式连接
                             {
                                 LoopItemVerLabView connector_from = Connector_From.Parent as LoopItemVerLabView;
                                 connector_from._connect_to = new Connector();
                                 connector_from.Item_Connected = false;
                             }
-                            if (Connector_From.ConnectionType == 1)//两者之间是循环流的方式连接
+                            if (Connector_From.ConnectionType == ConnectorType.AB)//两者之间是循环流的方式连接
                             {
                                 ActionRectangle connector_from = Connector_From.Parent as ActionRectangle;
                                 connector_from._connect_to = new Connector();
@@ -308,13 +308,13 @@ namespace WPFPriviRel
                         if (AR_temp.Item_Connected)
                         {
                             Connector Connector_To = AR_temp._connect_to;
-                            if (Connector_To.ConnectionType == 2)//两者之间是顺序流的方式连接
+                            if (Connector_To.ConnectionType == ConnectorType.OnlyEnd_Normal)//两者之间是顺序流的方式连接
                             {
                                 LoopItemVerLabView connector_to = Connector_To.Child as LoopItemVerLabView;
                                 connector_to._connect_from = new Connector();
                                 connector_to.Item_Be_Connected = false;
                             }
-                            if (Connector_To.ConnectionType == 1)//两者之间是循环流的方式连接
+                            if (Connector_To.ConnectionType == ConnectorType.AB)//两者之间是循环流的方式连接
                             {
                                 ActionRectangle connector_to = Connector_To.Child as ActionRectangle;
                                 connector_to._connect_from = new Connector();
@@ -351,13 +351,13 @@ namespace WPFPriviRel
                         if (EX_temp_2.Item_Be_Connected)//如果和其他元素连接
                         {
                             Connector Connector_From = EX_temp_2._connect_from;
-                            if (Connector_From.ConnectionType == 3)//两者之间是顺序流的方式连接
+                            if (Connector_From.ConnectionType == ConnectorType.OnlyEnd_Loop)//两者之间是顺序流的方式连接
                             {
                                 LoopItemVerLabView connector_from = Connector_From.Parent as LoopItemVerLabView;
                                 connector_from._connect_to = new Connector();
                                 connector_from.Item_Connected = false;
                             }
-                            if (Connector_From.ConnectionType == 2)//两者之间是循环流的方式连接
+                            if (Connector_From.ConnectionType == ConnectorType.OnlyEnd_Normal)//两者之间是循环流的方式连接
                             {
                                 ActionRectangle connector_from = Connector_From.Parent as ActionRectangle;
                                 connector_from._connect_to = new Connector();
@@ -372,13 +372,13 @@ namespace WPFPriviRel
                         if (EX_temp_2.Item_Connected)
                         {
                             Connector Connector_To = EX_temp_2._connect_to;
-                            if (Connector_To.ConnectionType == 3)//两者之间是顺序流的方式连接
+                            if (Connector_To.ConnectionType == ConnectorType.OnlyEnd_Loop)//两者之间是顺序流的方式连接
                             {
                                 LoopItemVerLabView connector_to = Connector_To.Child as LoopItemVerLabView;
                                 connector_to._connect_from = new Connector();
                                 connector_to.Item_Be_Connected = false;
                             }
-                            if (Connector_To.ConnectionType == 4)//两者之间是循环流的方式连接
+                            if (Connector_To.ConnectionType == ConnectorType.EndNormal_AB)//两者之间是循环流的方式连接
                             {
                                 ActionRectangle connector_to = Connector_To.Child as ActionRectangle;
                                 connector_to._connect_from = new Connector();

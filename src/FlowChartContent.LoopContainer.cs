@@ -36,7 +36,7 @@ namespace WPFPriviRel
                     Connector ITC_Tmp = Current_LoopItem._connect_to;
                     this.WorkSpace.Strokes.Remove(ITC_Tmp.ConnectorStroke);
                     //然后判断连接到的是插入的动作模块
-                    if (ITC_Tmp.ConnectionType == 4)
+                    if (ITC_Tmp.ConnectionType == ConnectorType.EndNormal_AB)
                     {
                         ActionRectangle AR_Tmp = ITC_Tmp.Child as ActionRectangle;
                         AR_Tmp._connect_from = new Connector();
@@ -44,7 +44,7 @@ namespace WPFPriviRel
                         Current_LoopItem._connect_to = new Connector();
                         Current_LoopItem.Item_Connected = false;
                     }
-                    if (ITC_Tmp.ConnectionType == 3)
+                    if (ITC_Tmp.ConnectionType == ConnectorType.OnlyEnd_Loop)
                     {
                         LoopItemVerLabView LI_Tmp = ITC_Tmp.Child as LoopItemVerLabView;
                         LI_Tmp._connect_from = new Connector();
@@ -61,7 +61,7 @@ namespace WPFPriviRel
                     // as an ActionRectangle and type 3 as a loop container.
                     Connector ITC_Tmp = Current_LoopItem._connect_from;
                     this.WorkSpace.Strokes.Remove(ITC_Tmp.ConnectorStroke);
-                    if (ITC_Tmp.ConnectionType == 2)
+                    if (ITC_Tmp.ConnectionType == ConnectorType.OnlyEnd_Normal)
                     {
                         ActionRectangle AR_Tmp = ITC_Tmp.Parent as ActionRectangle;
                         AR_Tmp._connect_to = new Connector();
@@ -69,7 +69,7 @@ namespace WPFPriviRel
                         Current_LoopItem._connect_from = new Connector();
                         Current_LoopItem.Item_Be_Connected = false;
                     }
-                    if (ITC_Tmp.ConnectionType == 3)
+                    if (ITC_Tmp.ConnectionType == ConnectorType.OnlyEnd_Loop)
                     {
                         LoopItemVerLabView Li_Tmp = ITC_Tmp.Parent as LoopItemVerLabView;
                         Li_Tmp._connect_to = new Connector();
@@ -99,7 +99,7 @@ namespace WPFPriviRel
                             Connector ITC_Tmp = Itm_AR_Tmp._connect_to;
                             this.WorkSpace.Strokes.Remove(ITC_Tmp.ConnectorStroke);
                             //然后判断连接到的是插入的动作模块
-                            if (ITC_Tmp.ConnectionType == 1)
+                            if (ITC_Tmp.ConnectionType == ConnectorType.AB)
                             {
                                 ActionRectangle AR_Tmp = ITC_Tmp.Child as ActionRectangle;
                                 AR_Tmp._connect_from = new Connector();
@@ -107,7 +107,7 @@ namespace WPFPriviRel
                                 Itm_AR_Tmp._connect_to = new Connector();
                                 Itm_AR_Tmp.Item_Connected = false;
                             }
-                            if (ITC_Tmp.ConnectionType == 2)
+                            if (ITC_Tmp.ConnectionType == ConnectorType.OnlyEnd_Normal)
                             {
                                 LoopItemVerLabView LI_Tmp = ITC_Tmp.Child as LoopItemVerLabView;
                                 LI_Tmp._connect_from = new Connector();
@@ -124,7 +124,7 @@ namespace WPFPriviRel
                             this.WorkSpace.Strokes.Remove(ITC_Tmp.ConnectorStroke);
                             // An incoming type 1 link comes from an ActionRectangle. Type 4 comes
                             // from a loop container.
-                            if (ITC_Tmp.ConnectionType == 1)
+                            if (ITC_Tmp.ConnectionType == ConnectorType.AB)
                             {
                                 ActionRectangle AR_Tmp = ITC_Tmp.Parent as ActionRectangle;
                                 AR_Tmp._connect_to = new Connector();
@@ -132,7 +132,7 @@ namespace WPFPriviRel
                                 Itm_AR_Tmp._connect_from = new Connector();
                                 Itm_AR_Tmp.Item_be_Connected = false;
                             }
-                            if (ITC_Tmp.ConnectionType == 4)
+                            if (ITC_Tmp.ConnectionType == ConnectorType.EndNormal_AB)
                             {
                                 LoopItemVerLabView Li_Tmp = ITC_Tmp.Parent as LoopItemVerLabView;
                                 Li_Tmp._connect_to = new Connector();
@@ -152,7 +152,7 @@ namespace WPFPriviRel
                             Connector ITC_Tmp = li_tmp._connect_to;
                             this.WorkSpace.Strokes.Remove(ITC_Tmp.ConnectorStroke);
                             //然后判断连接到的是插入的动作模块
-                            if (ITC_Tmp.ConnectionType == 4)
+                            if (ITC_Tmp.ConnectionType == ConnectorType.EndNormal_AB)
                             {
                                 ActionRectangle AR_Tmp = ITC_Tmp.Child as ActionRectangle;
                                 AR_Tmp._connect_from = new Connector();
@@ -160,7 +160,7 @@ namespace WPFPriviRel
                                 li_tmp._connect_to = new Connector();
                                 li_tmp.Item_Connected = false;
                             }
-                            if (ITC_Tmp.ConnectionType == 3)
+                            if (ITC_Tmp.ConnectionType == ConnectorType.OnlyEnd_Loop)
                             {
                                 LoopItemVerLabView LI_Tmp = ITC_Tmp.Child as LoopItemVerLabView;
                                 LI_Tmp._connect_from = new Connector();
@@ -175,7 +175,7 @@ namespace WPFPriviRel
                         {
                             Connector ITC_Tmp = li_tmp._connect_from;
                             this.WorkSpace.Strokes.Remove(ITC_Tmp.ConnectorStroke);
-                            if (ITC_Tmp.ConnectionType == 2)
+                            if (ITC_Tmp.ConnectionType == ConnectorType.OnlyEnd_Normal)
                             {
                                 ActionRectangle AR_Tmp = ITC_Tmp.Parent as ActionRectangle;
                                 AR_Tmp._connect_to = new Connector();
@@ -183,7 +183,7 @@ namespace WPFPriviRel
                                 li_tmp._connect_from = new Connector();
                                 li_tmp.Item_Be_Connected = false;
                             }
-                            if (ITC_Tmp.ConnectionType == 3)
+                            if (ITC_Tmp.ConnectionType == ConnectorType.OnlyEnd_Loop)
                             {
                                 LoopItemVerLabView Li_Tmp = ITC_Tmp.Parent as LoopItemVerLabView;
                                 Li_Tmp._connect_to = new Connector();

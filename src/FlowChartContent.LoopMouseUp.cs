@@ -168,7 +168,7 @@ namespace WPFPriviRel
                             DrawnConnector.ConnectorStroke.DrawingAttributes.IsHighlighter = false;
                             // Type 2 marks an action-to-loop link. AC is the parent, LV the child,
                             // and each side keeps a reference to the connector.
-                            DrawnConnector.ConnectionType = 2;
+                            DrawnConnector.ConnectionType = ConnectorType.OnlyEnd_Normal;
                             DrawnConnector.Child = LV;
                             DrawnConnector.Parent = AC;
                             LV._connect_from = DrawnConnector;
@@ -245,7 +245,7 @@ namespace WPFPriviRel
                             DrawnConnector.ConnectorStroke.DrawingAttributes.Width = 4;
                             DrawnConnector.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
                             DrawnConnector.ConnectorStroke.DrawingAttributes.IsHighlighter = false;
-                            DrawnConnector.ConnectionType = 2;
+                            DrawnConnector.ConnectionType = ConnectorType.OnlyEnd_Normal;
                             DrawnConnector.Child = LV;
                             DrawnConnector.Parent = AC;
                             LV._connect_from = DrawnConnector;
@@ -328,7 +328,7 @@ namespace WPFPriviRel
                             DrawnConnector.ConnectorStroke.DrawingAttributes.Width = 4;
                             DrawnConnector.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
                             DrawnConnector.ConnectorStroke.DrawingAttributes.IsHighlighter = false;
-                            DrawnConnector.ConnectionType = 2;
+                            DrawnConnector.ConnectionType = ConnectorType.OnlyEnd_Normal;
                             DrawnConnector.Child = LV;
                             DrawnConnector.Parent = AC;
                             LV._connect_from = DrawnConnector;
@@ -405,7 +405,7 @@ namespace WPFPriviRel
                             DrawnConnector.ConnectorStroke.DrawingAttributes.Width = 4;
                             DrawnConnector.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
                             DrawnConnector.ConnectorStroke.DrawingAttributes.IsHighlighter = false;        //这里展示了描线的属性
-                            DrawnConnector.ConnectionType = 2;
+                            DrawnConnector.ConnectionType = ConnectorType.OnlyEnd_Normal;
                             DrawnConnector.Child = LV;
                             DrawnConnector.Parent = AC;
                             LV._connect_from = DrawnConnector;
@@ -504,7 +504,7 @@ namespace WPFPriviRel
                             DrawnConnector.ConnectorStroke.DrawingAttributes.Width = 4;
                             DrawnConnector.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
                             DrawnConnector.ConnectorStroke.DrawingAttributes.IsHighlighter = false;
-                            DrawnConnector.ConnectionType = 3;      //表示LVIS->LVI
+                            DrawnConnector.ConnectionType = ConnectorType.OnlyEnd_Loop;      //表示LVIS->LVI
                             DrawnConnector.Parent = LS;
                             DrawnConnector.Child = LV;
                             LV._connect_from = DrawnConnector;
@@ -577,7 +577,7 @@ namespace WPFPriviRel
                             DrawnConnector.ConnectorStroke.DrawingAttributes.Width = 4;
                             DrawnConnector.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
                             DrawnConnector.ConnectorStroke.DrawingAttributes.IsHighlighter = false;
-                            DrawnConnector.ConnectionType = 3;
+                            DrawnConnector.ConnectionType = ConnectorType.OnlyEnd_Loop;
                             DrawnConnector.Parent = LS;
                             DrawnConnector.Child = LV;
                             LV._connect_from = DrawnConnector;
@@ -656,7 +656,7 @@ namespace WPFPriviRel
                             DrawnConnector.ConnectorStroke.DrawingAttributes.Width = 4;
                             DrawnConnector.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
                             DrawnConnector.ConnectorStroke.DrawingAttributes.IsHighlighter = false;
-                            DrawnConnector.ConnectionType = 3;
+                            DrawnConnector.ConnectionType = ConnectorType.OnlyEnd_Loop;
                             DrawnConnector.Parent = LS;
                             DrawnConnector.Child = LV;
                             LV._connect_from = DrawnConnector;
@@ -730,7 +730,7 @@ namespace WPFPriviRel
                             DrawnConnector.ConnectorStroke.DrawingAttributes.Width = 4;
                             DrawnConnector.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
                             DrawnConnector.ConnectorStroke.DrawingAttributes.IsHighlighter = false;
-                            DrawnConnector.ConnectionType = 3;
+                            DrawnConnector.ConnectionType = ConnectorType.OnlyEnd_Loop;
                             DrawnConnector.Parent = LS;
                             DrawnConnector.Child = LV;
                             LV._connect_from = DrawnConnector;

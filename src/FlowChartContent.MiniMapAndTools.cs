@@ -74,7 +74,7 @@ namespace WPFPriviRel {
                             // Types 1 and 4 lead to a pose block and types 2 and 3 lead to a loop
                             // block. Any other type matches neither branch and leaves
                             // current_connector unchanged.
-                            if (current_connector.ConnectionType == 1 || current_connector.ConnectionType == 4) {
+                            if (current_connector.ConnectionType == ConnectorType.AB || current_connector.ConnectionType == ConnectorType.EndNormal_AB) {
                                 ActionRectangle posInAction = current_connector.Child as ActionRectangle;
 
                                 PosData actionData = new PosData();
@@ -120,7 +120,7 @@ namespace WPFPriviRel {
                                     current_connector = posInAction._connect_to;
                                 }
                             }
-                            else if (current_connector.ConnectionType == 2 || current_connector.ConnectionType == 3) {
+                            else if (current_connector.ConnectionType == ConnectorType.OnlyEnd_Normal || current_connector.ConnectionType == ConnectorType.OnlyEnd_Loop) {
                                 LoopItemVerLabView loop_item = current_connector.Child as LoopItemVerLabView;
 
                                 // A loop block that has not been set contributes no records of its
@@ -356,7 +356,7 @@ namespace WPFPriviRel {
                     bool in_loop = true;
 
                     while (in_loop) {
-                        if (current_connector.ConnectionType == 1 || current_connector.ConnectionType == 4) {
+                        if (current_connector.ConnectionType == ConnectorType.AB || current_connector.ConnectionType == ConnectorType.EndNormal_AB) {
                             ActionRectangle posInAction = current_connector.Child as ActionRectangle;
 
                             PosData actionData = new PosData();
@@ -385,7 +385,7 @@ namespace WPFPriviRel {
                                 current_connector = posInAction._connect_to;
                             }
                         }
-                        else if (current_connector.ConnectionType == 2 || current_connector.ConnectionType == 3) {
+                        else if (current_connector.ConnectionType == ConnectorType.OnlyEnd_Normal || current_connector.ConnectionType == ConnectorType.OnlyEnd_Loop) {
                             LoopItemVerLabView loop_item = current_connector.Child as LoopItemVerLabView;
 
                             if (loop_item.Loop_Seted) {

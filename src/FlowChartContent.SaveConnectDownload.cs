@@ -218,7 +218,7 @@ namespace WPFPriviRel
                         bool hasNext = true;
                         while (hasNext)
                         {
-                            if (thisConnector.ConnectionType == 1 || thisConnector.ConnectionType == 4)
+                            if (thisConnector.ConnectionType == ConnectorType.AB || thisConnector.ConnectionType == ConnectorType.EndNormal_AB)
                             {
                                 ActionRectangle thisActionRectangle = thisConnector.Child as ActionRectangle;
                                 PosData posData = new PosData();
@@ -258,7 +258,7 @@ namespace WPFPriviRel
                                     thisConnector = thisActionRectangle._connect_to;
                                 }
                             }
-                            else if (thisConnector.ConnectionType == 2 || thisConnector.ConnectionType == 3)
+                            else if (thisConnector.ConnectionType == ConnectorType.OnlyEnd_Normal || thisConnector.ConnectionType == ConnectorType.OnlyEnd_Loop)
                             {
                                 LoopItemVerLabView thisLoopItem = thisConnector.Child as LoopItemVerLabView;
                                 if (thisLoopItem.Loop_Seted)
@@ -801,7 +801,7 @@ namespace WPFPriviRel
                     bool hasNext = true;
                     while (hasNext)
                     {
-                        if (thisConnector.ConnectionType == 1 || thisConnector.ConnectionType == 4)
+                        if (thisConnector.ConnectionType == ConnectorType.AB || thisConnector.ConnectionType == ConnectorType.EndNormal_AB)
                         {
                             ActionRectangle thisActionRectangle = thisConnector.Child as ActionRectangle;
                             PosData posData = new PosData();
@@ -831,7 +831,7 @@ namespace WPFPriviRel
                                 thisConnector = thisActionRectangle._connect_to;
                             }
                         }
-                        else if (thisConnector.ConnectionType == 2 || thisConnector.ConnectionType == 3)
+                        else if (thisConnector.ConnectionType == ConnectorType.OnlyEnd_Normal || thisConnector.ConnectionType == ConnectorType.OnlyEnd_Loop)
                         {
                             LoopItemVerLabView thisLoopItem = thisConnector.Child as LoopItemVerLabView;
                             if (thisLoopItem.Loop_Seted)

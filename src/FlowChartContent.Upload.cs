@@ -279,7 +279,7 @@ namespace WPFPriviRel {
                                         newstroke.DrawingAttributes.Color = Colors.Aqua;
                                         newstroke.DrawingAttributes.IsHighlighter = false;
                                         FlowChartContent.Connector connector = new FlowChartContent.Connector();
-                                        connector.ConnectorStroke = newstroke; connector.ConnectionType = 3;
+                                        connector.ConnectorStroke = newstroke; connector.ConnectionType = ConnectorType.OnlyEnd_Loop;
                                         connector.Child = newloop; var prav = Works[current_position][item_num - 1] as LoopItemVerLabView;
                                         connector.Parent = prav;
                                         newloop._connect_from = connector; prav._connect_to = connector;
@@ -307,7 +307,7 @@ namespace WPFPriviRel {
                                         newstroke.DrawingAttributes.Color = Colors.Aqua;
                                         newstroke.DrawingAttributes.IsHighlighter = false;
                                         FlowChartContent.Connector connector = new FlowChartContent.Connector();
-                                        connector.ConnectorStroke = newstroke; connector.ConnectionType = 2;
+                                        connector.ConnectorStroke = newstroke; connector.ConnectionType = ConnectorType.OnlyEnd_Normal;
                                         connector.Child = newloop; var prav = Works[current_position][item_num - 1] as ActionRectangle;
                                         connector.Parent = prav;
                                         newloop._connect_from = connector; prav._connect_to = connector;
@@ -416,7 +416,7 @@ namespace WPFPriviRel {
                                     // has_been_Connected.
                                     if (!has_been_Connected) {
                                         FlowChartContent.Connector connector = new FlowChartContent.Connector();
-                                        connector.ConnectorStroke = newstroke; connector.ConnectionType = 1;
+                                        connector.ConnectorStroke = newstroke; connector.ConnectionType = ConnectorType.AB;
                                         connector.Child = newRect; var prav = Works[current_position][item_num - 1] as ActionRectangle;
                                         connector.Parent = prav;
                                         newRect._connect_from = connector; prav._connect_to = connector;
@@ -426,7 +426,7 @@ namespace WPFPriviRel {
                                     }
                                     else {
                                         FlowChartContent.Connector connector = new FlowChartContent.Connector();
-                                        connector.ConnectorStroke = newstroke; connector.ConnectionType = 4;
+                                        connector.ConnectorStroke = newstroke; connector.ConnectionType = ConnectorType.EndNormal_AB;
                                         connector.Child = newRect; var prav = Works[current_position][item_num - 1] as LoopItemVerLabView;
                                         connector.Parent = prav; newRect._connect_from = connector; prav._connect_to = connector;
                                         prav.Item_Connected = true; Works[current_position][item_num - 1] = prav;
@@ -516,7 +516,7 @@ namespace WPFPriviRel {
                                         newstroke.DrawingAttributes.Color = Colors.Aqua;
                                         newstroke.DrawingAttributes.IsHighlighter = false;
                                         FlowChartContent.Connector connector = new FlowChartContent.Connector();
-                                        connector.ConnectorStroke = newstroke; connector.ConnectionType = 3;
+                                        connector.ConnectorStroke = newstroke; connector.ConnectionType = ConnectorType.OnlyEnd_Loop;
                                         connector.Child = current_Lor;
                                         var prav = Works[current_position][item_num - 1] as LoopItemVerLabView;
                                         connector.Parent = prav;
@@ -542,7 +542,7 @@ namespace WPFPriviRel {
                                         newstroke.DrawingAttributes.Color = Colors.Aqua;
                                         newstroke.DrawingAttributes.IsHighlighter = false;
                                         FlowChartContent.Connector connector = new FlowChartContent.Connector();
-                                        connector.ConnectorStroke = newstroke; connector.ConnectionType = 2;
+                                        connector.ConnectorStroke = newstroke; connector.ConnectionType = ConnectorType.OnlyEnd_Normal;
                                         connector.Child = current_Lor;
                                         var prav = Works[current_position][item_num - 1] as ActionRectangle;
                                         connector.Parent = prav;

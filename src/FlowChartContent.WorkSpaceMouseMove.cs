@@ -620,7 +620,7 @@ namespace WPFPriviRel
                             // to loop, and 4 is loop to action. For a link coming into a dragged
                             // ActionRectangle, only 1 and 4 are handled. With any other value the
                             // old strokes are still removed above, but no new arrow is drawn.
-                            if (_Item_Connected_From.ConnectionType == 1)
+                            if (_Item_Connected_From.ConnectionType == ConnectorType.AB)
                             {
                                 // ConnectionType 1 requires Parent to be an ActionRectangle. With
                                 // anything else the cast gives null and the position read below
@@ -1021,7 +1021,7 @@ namespace WPFPriviRel
                                     }
                                 }
                             }
-                            else if (_Item_Connected_From.ConnectionType == 4)
+                            else if (_Item_Connected_From.ConnectionType == ConnectorType.EndNormal_AB)
                             {
                                 // ConnectionType 4 requires Parent to be a LoopItemVerLabView. The
                                 // source end now uses the loop offsets.
@@ -1385,7 +1385,7 @@ namespace WPFPriviRel
                             }
                             // ConnectionType 1 from an ActionRectangle means the child is also an
                             // ActionRectangle.
-                            if (_Item_Connected_To.ConnectionType == 1)
+                            if (_Item_Connected_To.ConnectionType == ConnectorType.AB)
                             {
                                 // Child must be an ActionRectangle here; any other type makes the
                                 // cast null.
@@ -1738,7 +1738,7 @@ namespace WPFPriviRel
                                     }
                                 }
                             }
-                            else if (_Item_Connected_To.ConnectionType == 2)
+                            else if (_Item_Connected_To.ConnectionType == ConnectorType.OnlyEnd_Normal)
                             {
                                 // ConnectionType 2 from an ActionRectangle means the child is a
                                 // LoopItemVerLabView, so the target end uses the loop offsets.
@@ -2106,7 +2106,7 @@ namespace WPFPriviRel
                             {
                                 this.WorkSpace.Strokes.Remove(Last_Up_Stroke);
                             }
-                            if (_Item_Connected_From.ConnectionType == 2)
+                            if (_Item_Connected_From.ConnectionType == ConnectorType.OnlyEnd_Normal)
                             {
                                 // Parent must be an ActionRectangle for ConnectionType 2.
                                 ActionRectangle tempTarget = _Item_Connected_From.Parent as ActionRectangle;
@@ -2448,7 +2448,7 @@ namespace WPFPriviRel
                                 }
                             }
                             // ConnectionType 3: both ends are loops, so both use 120 and 100.
-                            if (_Item_Connected_From.ConnectionType == 3)
+                            if (_Item_Connected_From.ConnectionType == ConnectorType.OnlyEnd_Loop)
                             {
                                 // Parent must be a LoopItemVerLabView here.
                                 LoopItemVerLabView tempTarget = _Item_Connected_From.Parent as LoopItemVerLabView;
@@ -2799,7 +2799,7 @@ namespace WPFPriviRel
                             {
                                 this.WorkSpace.Strokes.Remove(Last_Down_Stroke);
                             }
-                            if (_Item_Connected_To.ConnectionType == 4)
+                            if (_Item_Connected_To.ConnectionType == ConnectorType.EndNormal_AB)
                             {
                                 // Child must be an ActionRectangle for ConnectionType 4.
                                 ActionRectangle tempTarget = _Item_Connected_To.Child as ActionRectangle;
@@ -3135,7 +3135,7 @@ namespace WPFPriviRel
                                     }
                                 }
                             }
-                            else if (_Item_Connected_To.ConnectionType == 3)
+                            else if (_Item_Connected_To.ConnectionType == ConnectorType.OnlyEnd_Loop)
                             {
                                 // ConnectionType 3 outgoing: Child must be a LoopItemVerLabView.
                                 LoopItemVerLabView tempTarget = _Item_Connected_To.Child as LoopItemVerLabView;

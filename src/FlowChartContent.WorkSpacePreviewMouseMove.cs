@@ -267,7 +267,7 @@ namespace WPFPriviRel
                                 // LoopItemVerLabView. 4: LoopItemVerLabView parent to
                                 // ActionRectangle child. Any other value matches no branch, so the
                                 // connector is neither redrawn nor advanced.
-                                if (Left_Connector.ConnectionType == 1)
+                                if (Left_Connector.ConnectionType == ConnectorType.AB)
                                 {
                                     // Both ends of a type 1 connector must be ActionRectangles;
                                     // for any other type the as casts give null.
@@ -674,7 +674,7 @@ namespace WPFPriviRel
                                     // members.
                                     _connect.Parent = Parent_Rec;
                                     _connect.Child = Child_Rec;
-                                    _connect.ConnectionType = 1;
+                                    _connect.ConnectionType = ConnectorType.AB;
                                     // Both links must be rewritten. A later drag can reach this
                                     // arrow from either block and must find the new stroke in
                                     // order to remove it.
@@ -697,7 +697,7 @@ namespace WPFPriviRel
                                         Collection_Moving.Remove(Child_Rec as UIElement);
                                     }
                                 }
-                                else if (Left_Connector.ConnectionType == 2)
+                                else if (Left_Connector.ConnectionType == ConnectorType.OnlyEnd_Normal)
                                 {
                                     // Type 2: the parent is an ActionRectangle, with edges 48 and
                                     // 27 from its centre, and the child is a LoopItemVerLabView,
@@ -1054,7 +1054,7 @@ namespace WPFPriviRel
                                     // members.
                                     _connect.Parent = Parent_Rec;
                                     _connect.Child = Child_Rec;
-                                    _connect.ConnectionType = 2;
+                                    _connect.ConnectionType = ConnectorType.OnlyEnd_Normal;
                                     Child_Rec._connect_from = _connect;
                                     Parent_Rec._connect_to = _connect;
                                     // Step one link upstream, to the connector that enters the
@@ -1067,7 +1067,7 @@ namespace WPFPriviRel
                                         Collection_Moving.Remove(Child_Rec as UIElement);
                                     }
                                 }
-                                else if (Left_Connector.ConnectionType == 3)
+                                else if (Left_Connector.ConnectionType == ConnectorType.OnlyEnd_Loop)
                                 {
                                     // Type 3 joins two LoopItemVerLabViews, so both ends use the
                                     // 120 and 100 half sizes.
@@ -1407,7 +1407,7 @@ namespace WPFPriviRel
                                     // keeping the same parent and child.
                                     _connect.Parent = Parent_Rec;
                                     _connect.Child = Child_Rec;
-                                    _connect.ConnectionType = 3;
+                                    _connect.ConnectionType = ConnectorType.OnlyEnd_Loop;
                                     Child_Rec._connect_from = _connect;
                                     Parent_Rec._connect_to = _connect;
                                     // Step one link upstream, to the connector that enters the
@@ -1420,7 +1420,7 @@ namespace WPFPriviRel
                                         Collection_Moving.Remove(Child_Rec as UIElement);
                                     }
                                 }
-                                else if (Left_Connector.ConnectionType == 4)
+                                else if (Left_Connector.ConnectionType == ConnectorType.EndNormal_AB)
                                 {
                                     // Type 4 runs from a LoopItemVerLabView parent, half sizes 120
                                     // and 100, to an ActionRectangle child, half sizes 48 and 27.
@@ -1750,7 +1750,7 @@ namespace WPFPriviRel
                                     // blocks.
                                     _connect.Parent = Parent_Rec;
                                     _connect.Child = Child_Rec;
-                                    _connect.ConnectionType = 4;
+                                    _connect.ConnectionType = ConnectorType.EndNormal_AB;
                                     Child_Rec._connect_from = _connect;
                                     Parent_Rec._connect_to = _connect;
                                     // Step one link upstream, to the connector that enters the
@@ -1810,7 +1810,7 @@ namespace WPFPriviRel
                                 }
                                 // Same type table as the upstream walk. On the first step the head
                                 // is this connector's parent.
-                                if (Right_Connector.ConnectionType == 1)
+                                if (Right_Connector.ConnectionType == ConnectorType.AB)
                                 {
                                     ActionRectangle Child_Rec = Right_Connector.Child as ActionRectangle;
                                     ActionRectangle Parent_Rec = Right_Connector.Parent as ActionRectangle;
@@ -2138,7 +2138,7 @@ namespace WPFPriviRel
                                     // blocks.
                                     _connect.Parent = Parent_Rec;
                                     _connect.Child = Child_Rec;
-                                    _connect.ConnectionType = 1;
+                                    _connect.ConnectionType = ConnectorType.AB;
                                     Child_Rec._connect_from = _connect;
                                     Parent_Rec._connect_to = _connect;
                                     // Step one link downstream, to the connector that leaves this
@@ -2155,7 +2155,7 @@ namespace WPFPriviRel
                                         Collection_Moving.Remove(Parent_Rec as UIElement);
                                     }
                                 }
-                                else if (Right_Connector.ConnectionType == 2)
+                                else if (Right_Connector.ConnectionType == ConnectorType.OnlyEnd_Normal)
                                 {
                                     // Type 2 downstream: an ActionRectangle parent, half sizes 48
                                     // and 27, to a LoopItemVerLabView child, half sizes 120 and
@@ -2480,7 +2480,7 @@ namespace WPFPriviRel
                                     // blocks.
                                     _connect.Parent = Parent_Rec;
                                     _connect.Child = Child_Rec;
-                                    _connect.ConnectionType = 2;
+                                    _connect.ConnectionType = ConnectorType.OnlyEnd_Normal;
                                     Child_Rec._connect_from = _connect;
                                     Parent_Rec._connect_to = _connect;
                                     // Step one link downstream, to the connector that leaves the
@@ -2493,7 +2493,7 @@ namespace WPFPriviRel
                                         Collection_Moving.Remove(Parent_Rec as UIElement);
                                     }
                                 }
-                                else if (Right_Connector.ConnectionType == 3)
+                                else if (Right_Connector.ConnectionType == ConnectorType.OnlyEnd_Loop)
                                 {
                                     // Type 3 downstream joins two LoopItemVerLabViews, both with
                                     // half sizes 120 and 100.
@@ -2811,7 +2811,7 @@ namespace WPFPriviRel
                                     // A fresh type 3 Connector replaces the old one on both loops.
                                     _connect.Parent = Parent_Rec;
                                     _connect.Child = Child_Rec;
-                                    _connect.ConnectionType = 3;
+                                    _connect.ConnectionType = ConnectorType.OnlyEnd_Loop;
                                     Child_Rec._connect_from = _connect;
                                     Parent_Rec._connect_to = _connect;
                                     // Step one link downstream, to the connector that leaves the
@@ -2824,7 +2824,7 @@ namespace WPFPriviRel
                                         Collection_Moving.Remove(Parent_Rec as UIElement);
                                     }
                                 }
-                                else if (Right_Connector.ConnectionType == 4)
+                                else if (Right_Connector.ConnectionType == ConnectorType.EndNormal_AB)
                                 {
                                     // Type 4 downstream: a LoopItemVerLabView parent, half sizes
                                     // 120 and 100, to an ActionRectangle child, half sizes 48 and
@@ -3143,7 +3143,7 @@ namespace WPFPriviRel
                                     // blocks.
                                     _connect.Parent = Parent_Rec;
                                     _connect.Child = Child_Rec;
-                                    _connect.ConnectionType = 4;
+                                    _connect.ConnectionType = ConnectorType.EndNormal_AB;
                                     Child_Rec._connect_from = _connect;
                                     Parent_Rec._connect_to = _connect;
                                     // Step one link downstream, to the connector that leaves the

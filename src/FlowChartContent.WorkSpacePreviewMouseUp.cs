@@ -83,7 +83,7 @@ namespace WPFPriviRel
                         // is loop to loop and 4 is loop to action. Here the moved action block is
                         // the child, so only 1 and 4 apply. Any other value draws no new incoming
                         // arrow.
-                        if (_Item_Connected_From.ConnectionType == 1)
+                        if (_Item_Connected_From.ConnectionType == ConnectorType.AB)
                         {
                             ActionRectangle Connector_Parent = _Item_Connected_From.Parent as ActionRectangle;
                             // Centres of the two blocks. Example: a parent at Left 100, Top 100
@@ -468,7 +468,7 @@ namespace WPFPriviRel
                                 }
                             }
                         }
-                        else if (_Item_Connected_From.ConnectionType == 4)
+                        else if (_Item_Connected_From.ConnectionType == ConnectorType.EndNormal_AB)
                         {
                             // ConnectionType 4: the parent is a loop block. Offsets on the parent
                             // side are 120 and 100; on the moved action they stay 48 and 27.
@@ -841,7 +841,7 @@ namespace WPFPriviRel
                         // In the outgoing half the roles swap. p1 is now the child's centre and p2
                         // the moved block's centre, and the arrow runs from p2 to p1 so its head
                         // still points away from the moved block.
-                        if (_Item_Connected_To.ConnectionType == 1)
+                        if (_Item_Connected_To.ConnectionType == ConnectorType.AB)
                         {
                             ActionRectangle Connector_Child = _Item_Connected_To.Child as ActionRectangle;
                             Point p1 = new Point(InkCanvas.GetLeft(Connector_Child) + 48, InkCanvas.GetTop(Connector_Child) + 27);
@@ -1187,7 +1187,7 @@ namespace WPFPriviRel
                                 }
                             }
                         }
-                        else if (_Item_Connected_To.ConnectionType == 2)
+                        else if (_Item_Connected_To.ConnectionType == ConnectorType.OnlyEnd_Normal)
                         {
                             // ConnectionType 2: the child is a loop block. The start on the moved
                             // action uses 48 and 27; the end on the loop uses 120 and 100.
@@ -1548,7 +1548,7 @@ namespace WPFPriviRel
 
                         // For a moved loop only ConnectionType 2 (action parent) and 3 (loop
                         // parent) apply. Offsets on the moved loop are 120 and 100.
-                        if (_Item_Connected_From.ConnectionType == 2)
+                        if (_Item_Connected_From.ConnectionType == ConnectorType.OnlyEnd_Normal)
                         {
                             ActionRectangle Connector_Parent = _Item_Connected_From.Parent as ActionRectangle;
                             Point p1 = new Point(InkCanvas.GetLeft(Connector_Parent) + 48, InkCanvas.GetTop(Connector_Parent) + 27);
@@ -1884,7 +1884,7 @@ namespace WPFPriviRel
                         // ConnectionType 3: both ends are loop blocks, so every offset is 120 or
                         // 100. This is a plain if, but since it tests a different value from the
                         // branch above, at most one of them runs.
-                        if (_Item_Connected_From.ConnectionType == 3)
+                        if (_Item_Connected_From.ConnectionType == ConnectorType.OnlyEnd_Loop)
                         {
                             LoopItemVerLabView Connector_Parent = _Item_Connected_From.Parent as LoopItemVerLabView;
                             Point p1 = new Point(InkCanvas.GetLeft(Connector_Parent) + 120, InkCanvas.GetTop(Connector_Parent) + 100);
@@ -2239,7 +2239,7 @@ namespace WPFPriviRel
                         }
                         // ConnectionType 4: the child is an action. The start on the moved loop
                         // uses 120 and 100; the end on the child uses 48 and 27.
-                        if (_Item_Connected_To.ConnectionType == 4)
+                        if (_Item_Connected_To.ConnectionType == ConnectorType.EndNormal_AB)
                         {
                             ActionRectangle Connector_Child = _Item_Connected_To.Child as ActionRectangle;
                             Point p1 = new Point(InkCanvas.GetLeft(Connector_Child) + 48, InkCanvas.GetTop(Connector_Child) + 27);
@@ -2570,7 +2570,7 @@ namespace WPFPriviRel
                                 }
                             }
                         }
-                        else if (_Item_Connected_To.ConnectionType == 3)
+                        else if (_Item_Connected_To.ConnectionType == ConnectorType.OnlyEnd_Loop)
                         {
                             // ConnectionType 3: the child is also a loop, so both ends use 120 and
                             // 100.
