@@ -520,7 +520,7 @@ namespace WPFPriviRel
                     value = 100;
                     SpeedTextBox.Text = "100";
                 }
-                SpeedSlider.Value = (double)value;
+                SpeedSlider.Value = value;
             }
             else
             {
@@ -583,7 +583,7 @@ namespace WPFPriviRel
                     value = 100;
                     TimeTextBox.Text = "100";
                 }
-                TimeSlider.Value = (double)value;
+                TimeSlider.Value = value;
             }
             else
             {
