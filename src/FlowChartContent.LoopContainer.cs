@@ -323,7 +323,7 @@ namespace WPFPriviRel
                 //先实现从某个循环模块子项中拖拽出来
                 LoopItemVerLabView LI_Tmp = sender as LoopItemVerLabView;
                 // In drag-out mode, MoveTarget is the in-loop block set by
-                // _test_MouseLeftButtonDown.
+                // InLoopRect_MouseLeftButtonDown.
                 ActionRectangle AR_Tmp = MoveTarget as ActionRectangle;
                 //先为后面的元素减去位移
                 foreach (object tmp in LI_Tmp.ActionRectangleContainer.Children)
@@ -454,10 +454,10 @@ namespace WPFPriviRel
                     }
                     // In-loop blocks use the _test_* handlers and a shorter menu with only edit
                     // and delete.
-                    NewRec.MouseDoubleClick += _test_MouseDoubleClick;
+                    NewRec.MouseDoubleClick += InLoopRect_MouseDoubleClick;
                     NewRec.PreviewMouseDown += NewRect_PreviewMouseDown;
-                    NewRec.MouseLeftButtonUp += _test_MouseLeftButtonUp;
-                    NewRec.MouseLeftButtonDown += _test_MouseLeftButtonDown;
+                    NewRec.MouseLeftButtonUp += InLoopRect_MouseLeftButtonUp;
+                    NewRec.MouseLeftButtonDown += InLoopRect_MouseLeftButtonDown;
                     //设定右键弹出菜单
                     System.Windows.Controls.ContextMenu PosContext = new System.Windows.Controls.ContextMenu();
                     System.Windows.Media.Effects.DropShadowEffect dse = new System.Windows.Media.Effects.DropShadowEffect();
@@ -512,7 +512,7 @@ namespace WPFPriviRel
             }
         }
         //空白的任务模块双击则进入编辑界面的过程
-        private void _test_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        private void InLoopRect_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             _isdragout = false;
             _isDragging = false;
@@ -638,7 +638,7 @@ namespace WPFPriviRel
         /// Starts a drag-out of an in-loop block unless this press is part of a double click. It is
         /// marked handled so the container does not also act on it.
         /// </summary>
-        private void _test_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void InLoopRect_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             if (!_isDoubleClick)
             {
@@ -656,7 +656,7 @@ namespace WPFPriviRel
         /// <summary>
         /// Button-up ends either a pending drop or a drag-out that did not leave the container.
         /// </summary>
-        private void _test_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        private void InLoopRect_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             if (_isdropping)
             {

@@ -236,10 +236,10 @@ namespace WPFPriviRel
                                 menu2.Items.Add(mi_end_copy);
                                 LIVLV.ContextMenu = menu2;
                                 ActionRectangle startNew_AR = new ActionRectangle();
-                                startNew_AR.MouseDoubleClick += this._test_MouseDoubleClick;
+                                startNew_AR.MouseDoubleClick += this.InLoopRect_MouseDoubleClick;
                                 startNew_AR.PreviewMouseDown += NewRect_PreviewMouseDown;
-                                startNew_AR.MouseLeftButtonUp += _test_MouseLeftButtonUp;
-                                startNew_AR.MouseLeftButtonDown += _test_MouseLeftButtonDown;
+                                startNew_AR.MouseLeftButtonUp += InLoopRect_MouseLeftButtonUp;
+                                startNew_AR.MouseLeftButtonDown += InLoopRect_MouseLeftButtonDown;
                                 ContextMenu menu1 = new ContextMenu();
                                 System.Windows.Media.Effects.DropShadowEffect Dse1 = new System.Windows.Media.Effects.DropShadowEffect();
                                 menu1.Effect = Dse1;
@@ -563,10 +563,10 @@ namespace WPFPriviRel
                                     // end record, not when a single record closes it.
                                     livlv.Loop_Seted = true;
                                     ActionRectangle topLeft_ar = new ActionRectangle(ItemNumber);
-                                    topLeft_ar.MouseDoubleClick += this._test_MouseDoubleClick;
+                                    topLeft_ar.MouseDoubleClick += this.InLoopRect_MouseDoubleClick;
                                     topLeft_ar.PreviewMouseDown += NewRect_PreviewMouseDown;
-                                    topLeft_ar.MouseLeftButtonUp += _test_MouseLeftButtonUp;
-                                    topLeft_ar.MouseLeftButtonDown += _test_MouseLeftButtonDown;
+                                    topLeft_ar.MouseLeftButtonUp += InLoopRect_MouseLeftButtonUp;
+                                    topLeft_ar.MouseLeftButtonDown += InLoopRect_MouseLeftButtonDown;
                                     ContextMenu menu3 = new ContextMenu();
                                     System.Windows.Media.Effects.DropShadowEffect Dse1 = new System.Windows.Media.Effects.DropShadowEffect();
                                     menu3.Effect = Dse1;
@@ -714,10 +714,10 @@ namespace WPFPriviRel
                                 }
                                 for (int j = 0; j < 24; j++)
                                     startNew_AR.Position[j] = poses[i].Pos[j];
-                                startNew_AR.MouseDoubleClick += this._test_MouseDoubleClick;
+                                startNew_AR.MouseDoubleClick += this.InLoopRect_MouseDoubleClick;
                                 startNew_AR.PreviewMouseDown += NewRect_PreviewMouseDown;
-                                startNew_AR.MouseLeftButtonUp += _test_MouseLeftButtonUp;
-                                startNew_AR.MouseLeftButtonDown += _test_MouseLeftButtonDown;
+                                startNew_AR.MouseLeftButtonUp += InLoopRect_MouseLeftButtonUp;
+                                startNew_AR.MouseLeftButtonDown += InLoopRect_MouseLeftButtonDown;
                                 ContextMenu menu1 = new ContextMenu();
                                 System.Windows.Media.Effects.DropShadowEffect Dse1 = new System.Windows.Media.Effects.DropShadowEffect();
                                 menu1.Effect = Dse1;

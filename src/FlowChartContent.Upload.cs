@@ -201,10 +201,10 @@ namespace WPFPriviRel {
                                 newmenu.Items.Add(copymenu);
                                 newloop.ContextMenu = newmenu;
                                 ActionRectangle block = new ActionRectangle();
-                                block.MouseDoubleClick += _test_MouseDoubleClick;
+                                block.MouseDoubleClick += InLoopRect_MouseDoubleClick;
                                 block.PreviewMouseDown += NewRect_PreviewMouseDown;
-                                block.MouseLeftButtonUp += _test_MouseLeftButtonUp;
-                                block.MouseLeftButtonDown += _test_MouseLeftButtonDown;
+                                block.MouseLeftButtonUp += InLoopRect_MouseLeftButtonUp;
+                                block.MouseLeftButtonDown += InLoopRect_MouseLeftButtonDown;
                                 var loopitemmenu = new ContextMenu();
                                 DropShadowEffect effect = new DropShadowEffect();
                                 loopitemmenu.Effect = effect;
@@ -460,10 +460,10 @@ namespace WPFPriviRel {
                                     current_Lor.ActionRectangleContainer.Height = current_Lor.ActionRectangleContainer.Height + 64;
                                     current_Lor.Loop_Seted = true;
                                     ActionRectangle block = new ActionRectangle(ItemNumber);
-                                    block.MouseDoubleClick += _test_MouseDoubleClick;
+                                    block.MouseDoubleClick += InLoopRect_MouseDoubleClick;
                                     block.PreviewMouseDown += NewRect_PreviewMouseDown;
-                                    block.MouseLeftButtonUp += _test_MouseLeftButtonUp;
-                                    block.MouseLeftButtonDown += _test_MouseLeftButtonDown;
+                                    block.MouseLeftButtonUp += InLoopRect_MouseLeftButtonUp;
+                                    block.MouseLeftButtonDown += InLoopRect_MouseLeftButtonDown;
                                     var loopitemmenu = new ContextMenu();
                                     DropShadowEffect effect = new DropShadowEffect();
                                     loopitemmenu.Effect = effect;
@@ -573,10 +573,10 @@ namespace WPFPriviRel {
                                 block.Item_Music_Number = positions[i].Music_Number;
                                 if (block.Item_Speed > 199) { block.Is_Special_Item = true; }
                                 for (int j = 0; j < 24; j++) { block.Position[j] = positions[i].Pos[j]; }
-                                block.MouseDoubleClick += _test_MouseDoubleClick;
+                                block.MouseDoubleClick += InLoopRect_MouseDoubleClick;
                                 block.PreviewMouseDown += NewRect_PreviewMouseDown;
-                                block.MouseLeftButtonUp += _test_MouseLeftButtonUp;
-                                block.MouseLeftButtonDown += _test_MouseLeftButtonDown;
+                                block.MouseLeftButtonUp += InLoopRect_MouseLeftButtonUp;
+                                block.MouseLeftButtonDown += InLoopRect_MouseLeftButtonDown;
                                 var loopitemmenu = new ContextMenu();
                                 DropShadowEffect effect = new DropShadowEffect();
                                 loopitemmenu.Effect = effect;

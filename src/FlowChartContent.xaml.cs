@@ -40,10 +40,10 @@ namespace WPFPriviRel
             {
                 item.Item_Speed = 30;
             }
-            item.MouseDoubleClick += new MouseButtonEventHandler(this._test_MouseDoubleClick);
+            item.MouseDoubleClick += new MouseButtonEventHandler(this.InLoopRect_MouseDoubleClick);
             item.PreviewMouseDown += new MouseButtonEventHandler(this.NewRect_PreviewMouseDown);
-            item.MouseLeftButtonUp += new MouseButtonEventHandler(this._test_MouseLeftButtonUp);
-            item.MouseLeftButtonDown += new MouseButtonEventHandler(this._test_MouseLeftButtonDown);
+            item.MouseLeftButtonUp += new MouseButtonEventHandler(this.InLoopRect_MouseLeftButtonUp);
+            item.MouseLeftButtonDown += new MouseButtonEventHandler(this.InLoopRect_MouseLeftButtonDown);
             ContextMenu contextMenu2 = new ContextMenu
             {
                 Effect = new DropShadowEffect(),
