@@ -79,18 +79,26 @@ namespace WPFPriviRel
                     Last_Button_Num = NameDict.Keys.Min();
                     NumberNow.Text = NameDict[NameDict.Keys.Min()];
                     JumpToNumber.Text = NameDict[NameDict.Keys.Min()];
-                    foreach (UIElement e2 in Works[NameDict.Keys.Min()])
+                    // A named sequence that has no stored work, such as one opened from a file
+                    // without records, simply shows an empty canvas.
+                    if (Works.ContainsKey(NameDict.Keys.Min()))
                     {
-                        if (e2 != null)
+                        foreach (UIElement e2 in Works[NameDict.Keys.Min()])
                         {
-                            WorkSpace.Children.Add(e2);
+                            if (e2 != null)
+                            {
+                                WorkSpace.Children.Add(e2);
+                            }
                         }
                     }
-                    foreach (Stroke s in Works_Strokes[NameDict.Keys.Min()])
+                    if (Works_Strokes.ContainsKey(NameDict.Keys.Min()))
                     {
-                        if (s != null)
+                        foreach (Stroke s in Works_Strokes[NameDict.Keys.Min()])
                         {
-                            WorkSpace.Strokes.Add(s);
+                            if (s != null)
+                            {
+                                WorkSpace.Strokes.Add(s);
+                            }
                         }
                     }
                 }
