@@ -81,9 +81,19 @@ namespace WPFPriviRel
                 ProofConnectWindow._serialPort.Handshake = Handshake.None;
                 ProofConnectWindow._serialPort.ReadTimeout = 12000;
                 ProofConnectWindow._serialPort.WriteTimeout = 12000;
-                // Open throws if the port is missing or in use. The workers start only after it
-                // succeeds.
-                ProofConnectWindow._serialPort.Open();
+                // Open throws if the port is missing or in use. The choice view then comes back,
+                // and the workers start only after it succeeds.
+                try
+                {
+                    ProofConnectWindow._serialPort.Open();
+                }
+                catch (Exception ex) when (ex is UnauthorizedAccessException || ex is System.IO.IOException || ex is InvalidOperationException || ex is ArgumentException)
+                {
+                    Progress_Label.Text = "请从端口列表中选择一个链接";
+                    this.ProgressGrid.Visibility = Visibility.Hidden;
+                    this.ButtonGrid.Visibility = Visibility.Visible;
+                    return;
+                }
                 ProofConnectWindow.Is_Connected = false;
                 ProofConnectWindow.Is_Completed = false;
                 ProofConnectWindow._continue = true;
