@@ -7,12 +7,13 @@ namespace WPFPriviRel
 		/// <summary>
 		/// Finds the first FF FF header, takes the byte after it as length N, and returns N bytes
 		/// starting at that length byte. Returns empty when there is no header, the frame is too
-		/// short, or the checksum fails.
+		/// short, or the checksum fails. A header in the last two bytes has no length byte and is
+		/// not looked at.
 		/// </summary>
 		public static byte[] USBToData(byte[] data)
 		{
 			byte[] buffer = new byte[0];
-			for (int i = 1; i < data.Length; i++)
+			for (int i = 1; i < data.Length - 1; i++)
 			{
 				if ((data[i] == 0xff) && (data[i - 1] == 0xff))
 				{

@@ -24,6 +24,7 @@ namespace WPFPriviRel.Tests
         {
             Assert.Empty(UsbDataTransfer.USBToData(new byte[] { 0xff, 0xff, 2, 7, 8 }));
             Assert.Empty(UsbDataTransfer.USBToData(new byte[] { 0, 0xff, 2, 7, 9, 0 }));
+            Assert.Empty(UsbDataTransfer.USBToData(new byte[] { 0, 0, 0xff, 0xff }));
         }
     }
 }
