@@ -315,9 +315,13 @@ namespace WPFPriviRel
 
 
                 int usbDataIndex = 0;
+                int resends = 0;
                 LastCMD = new byte[0];
+                // A download that failed earlier may have left sendFailed set, so each sequence
+                // starts with a first send.
+                sendFailed = false;
                 // The index advances only on a success reply, so a failing frame is resent until
-                // the device accepts it. There is no retry limit.
+                // the device accepts it. After 10 resends of one frame the download fails.
                 while (usbDataIndex < UsbDatas[dataIndex].Data.Length)
                 {
 
@@ -351,10 +355,15 @@ namespace WPFPriviRel
                         if (getValue != 0)
                         {
                             sendFailed = true;
+                            if (++resends > 10)
+                            {
+                                throw new IOException("下载失败，请重新再试");
+                            }
                         }
                         else
                         {
                             sendFailed = false;
+                            resends = 0;
                             usbDataIndex++;
                         }
                     }
