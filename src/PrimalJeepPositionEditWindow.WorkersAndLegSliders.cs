@@ -631,14 +631,15 @@ namespace WPFPriviRel
                                 //如果符合条件将数据转存
                                 outputData = new byte[24];
                                 CMD_Temp.Skip(2).ToArray().CopyTo(outputData, 0);
+                                // The state is reset before the report, so nothing more is sent
+                                // until the UI answers with FreeCmd 3, and that answer is never
+                                // overwritten.
+                                FreeCmd = -1;
                                 // IsReqPossibly was just set to true, so this always reports 1.
                                 FreeModeWorker.ReportProgress(IsReqPossibly ? 1 : 2);
                                 ReceiveCollection.Clear();
                                 NeedReq = false;
 
-                                // The state is reset so nothing more is sent until the UI answers
-                                // with FreeCmd 3.
-                                FreeCmd = -1;
                                 //处理状态变量
                                 ExitModeTimes = -1;
                                 IsReqPossibly = false;

@@ -762,8 +762,10 @@ namespace WPFPriviRel {
               // never reads an array that this loop is still filling.
               outputData = new byte [ 24 ];
               data.Skip ( 2 ).ToArray ( ).CopyTo ( outputData , 0 );
-              this.FreeModeWorker.ReportProgress ( 1 );
+              // FreeCmd is reset before the report, so the exit command 3 that the UI thread
+              // sets on progress 1 is never overwritten.
               this.FreeCmd = -1;
+              this.FreeModeWorker.ReportProgress ( 1 );
             }
             break;
         }
