@@ -195,10 +195,9 @@ namespace WPFPriviRel
                 {
                     if (this.Rectangle_LoopConnector_Collection.Count != 0)
                     {
-                        // Clearing the old list before replacing it also empties that list object,
-                        // so if it is shared with the node it was taken from, that node's
-                        // loop-connector list is emptied too.
-                        this.Rectangle_LoopConnector_Collection.Clear();
+                        // The old list belongs to the node pressed before. It is replaced, not
+                        // cleared, so that node keeps its loop-connector links.
+                        this.Rectangle_LoopConnector_Collection = new System.Collections.ObjectModel.Collection<Connector>();
                     }
                     this.Rectangle_LoopConnector_Collection = actionRectangle3._Loop_Connector;
                     return;
@@ -223,7 +222,7 @@ namespace WPFPriviRel
                 {
                     if (this.Rectangle_LoopConnector_Collection.Count != 0)
                     {
-                        this.Rectangle_LoopConnector_Collection.Clear();
+                        this.Rectangle_LoopConnector_Collection = new System.Collections.ObjectModel.Collection<Connector>();
                     }
                     this.Rectangle_LoopConnector_Collection = actionRectangle3._Loop_Connector;
                 }
