@@ -185,8 +185,8 @@ namespace WPFPriviRel
 
         private void backgroundWorker4_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Data holds the 48 bytes from the first pass, and Data[0] is the 254 marker;
-            // everything after it is copied into ProofPositions, at most 48 values.
+            // Data[0] is the 254 marker, followed by the 48 bytes from the first pass; everything
+            // after the marker is copied into ProofPositions, at most 48 values.
             if (Is_Completed)
             {
                 int count = 0;
@@ -365,20 +365,20 @@ namespace WPFPriviRel
                 try
                 {
                     // Bytes before the 254 start marker are thrown away; the marker itself becomes
-                    // Data[0], and with it the 48 stored bytes include the marker.
+                    // Data[0], and the 48 calibration bytes follow it.
                     message = _serialPort.ReadByte();
 
                     if (message == 254) Is_Connected = true;
 
-                    if (Is_Connected && (i1 < 48))
+                    if (Is_Connected && (i1 < 49))
                     {
                         Data[i1] = message;
                         i1++;
                         worker.ReportProgress(i1 * 4,i1);
                     }
-                    // After 48 bytes the rest of the input is dropped, so the second pass starts
-                    // on a fresh frame.
-                    if (i1 == 48)
+                    // After the marker and 48 bytes the rest of the input is dropped, so the second
+                    // pass starts on a fresh frame.
+                    if (i1 == 49)
                     {
                         _continue = false;
                         Is_Completed = true;
