@@ -306,8 +306,12 @@ namespace WPFPriviRel
                     {
                         LI_Tmp.PosesinLoop[LI_Tmp.Item_Content] = null;
                     }
-                    // Shrinks the container by one slot. Each slot is 64 units high.
-                    LI_Tmp.ActionRectangleContainer.Height -= 64.0;
+                    // Shrinks the container by one slot, 64 units high, only where a drop at this
+                    // slot would have grown it: the inverse of the rule in MouseEnter.
+                    if (10 + LI_Tmp.Item_Content * 64 > LI_Tmp.ActionRectangleContainer.Height - 164)
+                    {
+                        LI_Tmp.ActionRectangleContainer.Height -= 64.0;
+                    }
                 }
                 else if (e.LeftButton == MouseButtonState.Released)
                 {
@@ -423,7 +427,11 @@ namespace WPFPriviRel
                 {
                     LI_Tmp.Loop_Seted = false;
                 }
-                LI_Tmp.ActionRectangleContainer.Height -= 64.0;
+                // As above, the container shrinks only where a drop at this slot would have grown it.
+                if (10 + LI_Tmp.Item_Content * 64 > LI_Tmp.ActionRectangleContainer.Height - 164)
+                {
+                    LI_Tmp.ActionRectangleContainer.Height -= 64.0;
+                }
             }
         }
         //在循环视图的子项鼠标放入前若已经选中任务模块，则此时应该使其插入到此处
