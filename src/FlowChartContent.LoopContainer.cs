@@ -427,7 +427,8 @@ namespace WPFPriviRel
                 {
                     LI_Tmp.Loop_Seted = false;
                 }
-                // As above, the container shrinks only where a drop at this slot would have grown it.
+                // As above, the container shrinks only where a drop at this slot would have
+                // grown it.
                 if (10 + LI_Tmp.Item_Content * 64 > LI_Tmp.ActionRectangleContainer.Height - 164)
                 {
                     LI_Tmp.ActionRectangleContainer.Height -= 64.0;
