@@ -461,8 +461,8 @@ namespace WPFPriviRel
                         theActionRectangle.Position.CopyTo(NewRec.Position, 0);
                         NewRec._Is_Seted = true;
                     }
-                    // In-loop blocks use the InLoopRect_* handlers and a shorter menu with only edit
-                    // and delete.
+                    // In-loop blocks use the InLoopRect_* handlers and a shorter menu with only
+                    // edit and delete.
                     NewRec.MouseDoubleClick += InLoopRect_MouseDoubleClick;
                     NewRec.PreviewMouseDown += NewRect_PreviewMouseDown;
                     NewRec.MouseLeftButtonUp += InLoopRect_MouseLeftButtonUp;
